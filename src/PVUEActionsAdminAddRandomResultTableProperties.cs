@@ -1,0 +1,72 @@
+using System;
+using System.Collections.Generic;
+using WeltaLin.AdminModels;
+using UnityEngine;
+
+namespace HutongGames.PlayMaker.Actions
+{
+    /// <summary>
+    /// Builds one drop table from the given nodes and appends it to randomResultTables. It makes no
+    /// network call, and the error outputs are never written.
+    /// </summary>
+    [ActionCategory("P-VUE (PlayFab Visual Unity Extensions) - Connected API")]
+    [Tooltip("Adds a Random Result item to the list of Random Result Table array.")]
+    public class PVUEActionsAdminAddRandomResultTableProperties : FsmStateAction
+    {
+        // Request Properties
+        [ActionSection("Request Properties")]
+        [RequiredField, Tooltip("Unique name for this drop table.")]
+        public FsmString tableID;
+
+        [RequiredField, UIHint(UIHint.Variable), ArrayEditor(typeof(ResultTableNode)), Tooltip("Child nodes that indicate what kind of drop table item this actually is.")]
+        public FsmArray resultNodes;
+
+        // Response Properties
+        [ActionSection("Response Properties")]
+        [RequiredField, UIHint(UIHint.Variable), ArrayEditor(typeof(RandomResultTable)), Tooltip("The Random Result Table Array to Add to. (Read Only)")]
+        public FsmArray randomResultTables;
+
+
+        // Miscellaneous Properties
+        [ActionSection("Miscellaneous Properties")]
+        [Tooltip("Gets the error string fired.")]
+        public FsmString error;
+        [Tooltip("Turn on the provide the debug info.")]
+        public bool log;
+        [Tooltip("Fire this event when a Login error is received.")]
+        public FsmEvent errorEvent;
+
+
+        public override void OnEnter()
+        {
+            PlayFab.AdminModels.RandomResultTable randomResultTable = new PlayFab.AdminModels.RandomResultTable();
+            randomResultTable.TableId = tableID.Value;
+
+            // The nodes must be stored as an array of the wrapper node type. Otherwise the cast is
+            // null and Length throws.
+            ResultTableNode[] tempNodes = (resultNodes.Values as ResultTableNode[]);
+            PlayFab.AdminModels.ResultTableNode[] tableNodes = new PlayFab.AdminModels.ResultTableNode[tempNodes.Length];
+            for (int i = 0; i < tableNodes.Length; i++)
+            {
+                // This new node is overwritten on the next line. Each slot ends up holding the
+                // wrapper's inner node itself, not a copy.
+                tableNodes[i] = new PlayFab.AdminModels.ResultTableNode();
+                tableNodes[i] = tempNodes[i].resultTableNode;
+            }
+            // Node order follows the inspector array. An empty nodes array yields a table with an
+            // empty node list.
+            randomResultTable.Nodes = new List<PlayFab.AdminModels.ResultTableNode>(tableNodes);
+
+            // Although listed under response properties, this array is read as well as written.
+            // Earlier tables stay, and the new one is added last, even when it reuses an existing
+            // table id.
+            List<RandomResultTable> temp = new List<RandomResultTable>(randomResultTables.Values as RandomResultTable[]);
+            RandomResultTable item2 = ScriptableObject.CreateInstance<RandomResultTable>();
+            item2.randomResultTable = randomResultTable;
+            temp.Add(item2);
+            randomResultTables.Values = temp.ToArray();
+
+            Finish();
+        }
+    }
+}

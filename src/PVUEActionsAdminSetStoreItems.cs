@@ -1,0 +1,86 @@
+using UnityEngine;
+using System.Collections.Generic;
+using PlayFab.AdminModels;
+
+namespace HutongGames.PlayMaker.Actions
+{
+    /// <summary>
+    /// Replaces every item in one store with the array given.
+    /// </summary>
+    [ActionCategory("P-VUE (PlayFab Visual Unity Extensions) - Admin")]
+    [Tooltip("Sets all the items in one virtual store.")]
+    public class PVUEActionsAdminSetStoreItems : FsmStateAction
+    {
+        #region Request Properties
+        [ActionSection("Request Properties")]
+        [RequiredField]
+        [Tooltip("Unqiue identifier for the store which is to be updated.")]
+        public FsmString storeID;
+        /// <summary>
+        /// A null value leaves the catalog version unset so the default version is used.
+        /// </summary>
+        [Tooltip("Catalog version of the store to update. Use default catalog version if null.")]
+        public FsmString CatalogVersion;
+        /// <summary>
+        /// Entries are wrapper objects; each one's storeItem field is what gets sent.
+        /// </summary>
+        [ArrayEditor(typeof(WeltaLin.AdminModels.StoreItem), "")]
+        [UIHint(UIHint.FsmObject)]
+        [Tooltip("Array of catalog items to be submitted. Note that while CatalogItem has a parameter for CatalogVersion, it is not required and ignored in this call.")]
+        public FsmArray store;
+        #endregion
+
+        #region Miscellaneous Properties                           
+        [ActionSection("Miscellaneous Properties")]
+        [Tooltip("Gets the error string fired.")]
+        public FsmString error;
+        [Tooltip("Turn on the provide the debug info.")]
+        public bool log;
+        [Tooltip("Fire this event when a Login error is received.")]
+        public FsmEvent errorEvent;
+        #endregion
+
+        /// <summary>
+        /// The state stays open until the success callback calls Finish.
+        /// </summary>
+        public override void OnEnter()
+        {
+            //set the customized store data to Playfab's model
+            WeltaLin.AdminModels.StoreItem[] d1 = store.Values as WeltaLin.AdminModels.StoreItem[];
+            // Same length as the input; an empty array sends an empty store list.
+            PlayFab.AdminModels.StoreItem[] d2 = new PlayFab.AdminModels.StoreItem[d1.Length];
+            for (int i = 0; i < d2.Length; i++)
+            {
+                // This new object is overwritten on the next line, so each slot ends up holding
+                // the wrapper's own storeItem reference.
+                d2[i] = new PlayFab.AdminModels.StoreItem();
+                d2[i] = d1[i].storeItem;
+            }
+
+            PlayFab.AdminModels.UpdateStoreItemsRequest request = new PlayFab.AdminModels.UpdateStoreItemsRequest
+            {
+                StoreId = storeID.Value,
+                CatalogVersion = CatalogVersion.Value,
+                Store = new List<PlayFab.AdminModels.StoreItem>(d2)
+            };
+
+            // On error only errorEvent fires, so a transition for it is needed to leave the state.
+            PlayFab.PlayFabAdminAPI.SetStoreItems(request,
+              (PlayFab.AdminModels.UpdateStoreItemsResult result) =>
+              {
+                  //Debug.
+                  if (log)
+                      Debug.Log("PVUELog - Setting Store Items was successful!");
+
+                  //all done
+                  Finish();
+              },
+              (errorCall) =>
+              {
+                  Debug.Log("PVUELog - There was an error Setting Store Items! The error is: '" + errorCall.Error + "'!");
+                  error.Value = errorCall.Error.ToString();
+                  Fsm.Event(errorEvent);
+              });
+        }
+    }
+}

@@ -1,0 +1,82 @@
+using UnityEngine;
+using System.Collections.Generic;
+using PlayFab.AdminModels;
+
+namespace HutongGames.PlayMaker.Actions
+{
+    /// <summary>
+    /// Updates items in one catalog version, converting each wrapper to the backend model before
+    /// sending.
+    /// </summary>
+    [ActionCategory("P-VUE (PlayFab Visual Unity Extensions) - Admin")]
+    [Tooltip("Updates the catalog configuration for virtual goods in the specified catalog version.")]
+    public class PVUEActionsAdminUpdateCatalogItems : FsmStateAction
+    {
+        #region Request Properties
+        /// <summary>
+        /// Required: it selects which catalog version gets the items.
+        /// </summary>
+        [ActionSection("Request Properties")]
+        [RequiredField]
+        [Tooltip("Which catalog is being updated?")]
+        public FsmString catalogVersion;
+        /// <summary>
+        /// Entries are wrapper objects; only each one's catalogItem field is sent.
+        /// </summary>
+        [ArrayEditor(typeof(WeltaLin.AdminModels.CatalogItem), "")]
+        [Tooltip("Array of catalog items to be submitted. Note that while CatalogItem has a parameter for CatalogVersion, it is not required and ignored in this call.")]
+        public FsmArray catalog;
+        #endregion
+
+        #region Miscellaneous Properties                           
+        [ActionSection("Miscellaneous Properties")]
+        [Tooltip("Gets the error string fired.")]
+        public FsmString error;
+        [Tooltip("Turn on the provide the debug info.")]
+        public bool log;
+        [Tooltip("Fire this event when a Login error is received.")]
+        public FsmEvent errorEvent;
+        #endregion
+
+        /// <summary>
+        /// Finish is only called from the success callback, so the state waits for the reply.
+        /// </summary>
+        public override void OnEnter()
+        {
+            //set the customized catalog data to Playfab's model
+            WeltaLin.AdminModels.CatalogItem[] d1 = catalog.Values as WeltaLin.AdminModels.CatalogItem[];
+            // The copy matches the input's length; an empty array sends no items.
+            PlayFab.AdminModels.CatalogItem[] d2 = new PlayFab.AdminModels.CatalogItem[d1.Length];
+            for (int i = 0; i < d2.Length; i++)
+            {
+                // This fresh object is replaced right away by the wrapper's catalogItem reference.
+                d2[i] = new PlayFab.AdminModels.CatalogItem();
+                d2[i] = d1[i].catalogItem;
+            }
+
+            PlayFab.AdminModels.UpdateCatalogItemsRequest request = new PlayFab.AdminModels.UpdateCatalogItemsRequest
+            {
+                CatalogVersion = catalogVersion.Value,
+                Catalog = new List<PlayFab.AdminModels.CatalogItem>(d2),
+            };
+            // Failure fires errorEvent without Finish, so the designer must route that event.
+            PlayFab.PlayFabAdminAPI.UpdateCatalogItems(request,
+              (PlayFab.AdminModels.UpdateCatalogItemsResult result) =>
+              {
+                  //Debug.
+                  if (log)
+                      Debug.Log("PVUELog - Updating Catalog Items was successful!");
+
+                  //all done
+                  Finish();
+              },
+              (errorCall) =>
+              {
+                  // The error is logged whatever log is set to.
+                  Debug.Log("PVUELog - There was an error Updating Catalog Items! The error is: '" + errorCall.Error + "'!");
+                  error.Value = errorCall.Error.ToString();
+                  Fsm.Event(errorEvent);
+              });
+        }
+    }
+}
