@@ -60,6 +60,7 @@ namespace UnityEngine
 	public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
 	public class DisallowMultipleComponent : Attribute { }
 	public class ExecuteInEditMode : Attribute { }
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public class RequireComponent : Attribute { public RequireComponent(Type type) { } }
 	public class AddComponentMenu : Attribute { public AddComponentMenu(string menuName, int order = 0) { } }
 	public class CreateAssetMenuAttribute : Attribute

@@ -21,10 +21,17 @@ namespace UnityEngine
 
 		public static T FindObjectOfType<T>() where T : Object
 		{
+			T[] found = FindObjectsOfType<T>();
+			return found.Length > 0 ? found[0] : null;
+		}
+
+		public static T[] FindObjectsOfType<T>() where T : Object
+		{
+			List<T> found = new List<T>();
 			foreach (GameObject go in GameObject.all)
 				foreach (Component c in go.components)
-					if (c is T found) return found;
-			return null;
+					if (c is T t) found.Add(t);
+			return found.ToArray();
 		}
 
 		public static void Destroy(Object obj)
