@@ -199,6 +199,11 @@ namespace HutongGames.PlayMaker.Actions
 			request2.GetUserReadOnlyData = getReadOnlyData;
 			request2.UserDataKeys = tUserDataKeys;
 			request2.UserReadOnlyDataKeys = tReadOnlyDataKeys;
+			// The callback reads these four sections too, so they are always asked for.
+			request2.GetCharacterList = true;
+			request2.GetCharacterInventories = true;
+			request2.GetTitleData = true;
+			request2.GetPlayerStatistics = true;
 			
 			// This replaces the request created above, so only the PlayFabId and parameters set
 			// here reach the call.
@@ -214,6 +219,7 @@ namespace HutongGames.PlayMaker.Actions
 			result =>
 			{
 				if(log) Debug.Log("PVUELog - Getting User Combined Info was successful (Client)!");
+				responsePlayFabID.Value = result.PlayFabId;
 				
 				// Account fields are written first; if account info was switched off, AccountInfo
 				// may be absent and the dereferences inside TheResults run before any array below
@@ -221,8 +227,8 @@ namespace HutongGames.PlayMaker.Actions
 				TheResults (result);
 				
 				// Each collection is read through Count with no null check, so a section switched
-				// off in the request, or empty in the payload, can stop the callback here before
-				// later variables and Finish are reached.
+				// off in the inspector settings, or absent from the payload, can stop the callback
+				// here before later variables and Finish are reached.
 				ItemInstance[] tInventory = new ItemInstance[result.InfoResultPayload.UserInventory.Count];
 				
 				for(int i = 0; i < result.InfoResultPayload.UserInventory.Count; i++)

@@ -45,10 +45,10 @@ namespace HutongGames.PlayMaker.Actions
                 AuthorizationTicket = authorizationTicket.Value
             };
             
-            // The result carries authorization data, but nothing from it is copied into authorized
-            // or playfabID here; those variables stay unchanged.
             PlayFabMatchmakerAPI.AuthUser(request, result =>
             {
+                authorized.Value = result.Authorized;
+                playfabID.Value = result.PlayFabId;
                 if (log)
                 {
                     UnityEngine.Debug.Log("PVUELog - Authorizing User was successful (Matchmaker)!");

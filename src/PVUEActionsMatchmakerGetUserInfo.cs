@@ -92,6 +92,8 @@ namespace HutongGames.PlayMaker.Actions
                 playfabIDResponse.Value = result.PlayFabId;
                 userName.Value = result.Username;
                 titleDisplayName.Value = result.TitleDisplayName;
+                isDeveloper.Value = result.IsDeveloper.ToString();
+                steamID.Value = result.SteamId;
 
                 // Each inventory item is wrapped in a new ScriptableObject because the FsmArray
                 // holds Unity objects. A new set is created on every call and none are destroyed
@@ -147,7 +149,6 @@ namespace HutongGames.PlayMaker.Actions
                     UnityEngine.Debug.Log("PVUELog - Getting User Info was successful (Matchmaker)!");
                 }
 
-                // isDeveloper and steamID are not assigned anywhere in this callback.
                 Finish();
             }, errorCallback =>
             {

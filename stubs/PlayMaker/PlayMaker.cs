@@ -1,0 +1,55 @@
+// Stand-in for PlayMaker: the state action base, the FSM's event call, the Fsm variables and the editor attributes.
+using System;
+
+namespace HutongGames.PlayMaker
+{
+	public abstract class FsmStateAction
+	{
+		public Fsm Fsm { get; set; }
+		public bool Finished { get; private set; }
+		public virtual void OnEnter() { }
+		public void Finish() { Finished = true; }
+	}
+
+	public class Fsm
+	{
+		/// <summary>The event the action fired last; null when none was.</summary>
+		public FsmEvent LastEvent { get; private set; }
+		public void Event(FsmEvent fsmEvent) { LastEvent = fsmEvent; }
+	}
+
+	public class FsmEvent
+	{
+		public string Name { get; }
+		public FsmEvent(string name) { Name = name; }
+	}
+
+	public class FsmString { public string Value { get; set; } }
+	public class FsmInt { public int Value { get; set; } }
+	public class FsmBool { public bool Value { get; set; } }
+	public class FsmFloat { public float Value { get; set; } }
+	public class FsmEnum { public Enum Value { get; set; } }
+	public class FsmObject { public UnityEngine.Object Value { get; set; } }
+
+	public class FsmArray
+	{
+		public object[] Values { get; set; } = new object[0];
+		public int Length => Values.Length;
+	}
+
+	public enum VariableType { String, Int, Object }
+	public enum UIHint { Variable, FsmArray, FsmObject, ScriptComponent, ScriptableObject }
+
+	public class ActionCategoryAttribute : Attribute { public ActionCategoryAttribute(string category) { } }
+	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
+	public class TooltipAttribute : Attribute { public TooltipAttribute(string text) { } }
+	public class ActionSectionAttribute : Attribute { public ActionSectionAttribute(string section) { } }
+	public class RequiredFieldAttribute : Attribute { }
+	public class UIHintAttribute : Attribute { public UIHintAttribute(UIHint hint) { } }
+	public class ObjectTypeAttribute : Attribute { public ObjectTypeAttribute(Type objectType) { } }
+	public class ArrayEditorAttribute : Attribute
+	{
+		public ArrayEditorAttribute(VariableType variableType, string elementName = "", int fixedSize = 0, int minSize = 0, int maxSize = 65536) { }
+		public ArrayEditorAttribute(Type objectType, string elementName = "", int fixedSize = 0, int minSize = 0, int maxSize = 65536) { }
+	}
+}
