@@ -96,6 +96,7 @@ namespace HutongGames.PlayMaker.Actions
             item.CatalogVersion = catalogVersion.Value;
             item.DisplayName = displayName.Value;
             item.Description = description.Value;
+            item.CustomData = customData.Value;
 
             // Prices are written only when both arrays have entries. If either is empty,
             // VirtualCurrencyPrices stays unset.

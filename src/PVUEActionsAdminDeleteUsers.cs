@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using HutongGames.PlayMaker;
-using TMPro;
 using PlayFab;
 using PlayFab.AdminModels;
 

@@ -1,0 +1,50 @@
+// Stand-in for the PlayFab SDK's admin models: plain records with the fields the project reads and writes.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.AdminModels
+{
+	public class AdCampaignAttribution { public string Platform; public string CampaignId; public DateTime AttributedAt; }
+	public class AddPlayerTagRequest { public string PlayFabId; public string TagName; }
+	public class AddPlayerTagResult { }
+	public class AddServerBuildRequest { public string BuildId; public int MaxGamesPerHost; public int MinFreeGameSlots; public string CommandLineTemplate; public string ExecutablePath; public List<Region> ActiveRegions; public string Comment; }
+	public class AddServerBuildResult { public string BuildId; public List<Region> ActiveRegions; public int MaxGamesPerHost; public int MinFreeGameSlots; public string CommandLineTemplate; public string ExecutablePath; public string Comment; public string TitleId; public DateTime Timestamp; public string Status; }
+	public class BanInfo { }
+	public class BanRequest { }
+	public class BanUsersRequest { public List<BanRequest> Bans; }
+	public class BanUsersResult { public List<BanInfo> BanData; }
+	public class CatalogItem { public string DisplayName; public string Description; public string ItemId; public string ItemClass; public string CatalogVersion; public string CustomData; public Dictionary<string, uint> VirtualCurrencyPrices; public Dictionary<string, uint> RealCurrencyPrices; public List<string> Tags; public bool CanBecomeCharacter; public bool IsStackable; public bool IsTradable; public string ItemImageUrl; public CatalogItemConsumableInfo Consumable; public CatalogItemContainerInfo Container; public CatalogItemBundleInfo Bundle; }
+	public class CatalogItemBundleInfo { public List<string> BundledItems; public List<string> BundledResultTables; public Dictionary<string, uint> BundledVirtualCurrencies; }
+	public class CatalogItemConsumableInfo { public uint? UsageCount; public string UsagePeriodGroup; public uint? UsagePeriod; }
+	public class CatalogItemContainerInfo { public string KeyItemId; public List<string> ItemContents; public List<string> ResultTableContents; public Dictionary<string, uint> VirtualCurrencyContents; }
+	public class ContentInfo { public string Key; public uint Size; public DateTime LastModified; }
+	public class CreatePlayerStatisticDefinitionRequest { public string StatisticName; public StatisticResetIntervalOption VersionChangeInterval; public StatisticAggregationMethod AggregationMethod; }
+	public class CreatePlayerStatisticDefinitionResult { public PlayerStatisticDefinition Statistic; }
+	public class DeleteContentRequest { public string Key; }
+	public class DeleteContentResult { }
+	public class DeleteStoreRequest { public string CatalogVersion; public string StoreId; }
+	public class DeleteStoreResult { }
+	public class DeleteUsersRequest { public List<string> PlayFabIds; public string TitleId; }
+	public class DeleteUsersResult { }
+	public class GameModeInfo { public string Gamemode; public uint MinPlayerCount; public uint MaxPlayerCount; }
+	public class GetActionGroupResult { }
+	public class GetAllActionGroupsRequest { }
+	public class GetAllActionGroupsResult { public List<GetActionGroupResult> ActionGroups; }
+	public class GetAllSegmentsRequest { }
+	public class GetAllSegmentsResult { public List<GetSegmentResult> Segments; }
+	public class GetContentListRequest { public string Prefix; }
+	public class GetContentListResult { public int ItemCount; public uint TotalSize; public List<ContentInfo> Contents; }
+	public class GetContentUploadUrlRequest { public string Key; public string ContentType; }
+	public class GetContentUploadUrlResult { public string URL; }
+	public class GetDataReportRequest { public string ReportName; public int Year; public int Month; public int Day; }
+	public class GetDataReportResult { public string DownloadUrl; }
+	public class GetSegmentResult { }
+	public class PlayerStatisticDefinition { }
+	public class RandomResultTable { public string TableId; public List<ResultTableNode> Nodes; }
+	public enum Region { USCentral, EUWest }
+	public class ResultTableNode { public ResultTableNodeType ResultItemType; public string ResultItem; public int Weight; }
+	public enum ResultTableNodeType { ItemId, TableId }
+	public enum StatisticAggregationMethod { Last, Sum }
+	public enum StatisticResetIntervalOption { Never, Day }
+	public class StoreItem { public string ItemId; public Dictionary<string, uint> VirtualCurrencyPrices; public Dictionary<string, uint> RealCurrencyPrices; }
+}
