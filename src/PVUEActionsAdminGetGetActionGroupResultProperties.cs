@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 using PlayFab;
 using WeltaLin.AdminModels;
 

@@ -27,7 +27,7 @@ namespace PlayFab.AdminModels
 	public class DeleteUsersRequest { public List<string> PlayFabIds; public string TitleId; }
 	public class DeleteUsersResult { }
 	public class GameModeInfo { public string Gamemode; public uint MinPlayerCount; public uint MaxPlayerCount; }
-	public class GetActionGroupResult { }
+	public class GetActionGroupResult { public string Name; public string Id; }
 	public class GetAllActionGroupsRequest { }
 	public class GetAllActionGroupsResult { public List<GetActionGroupResult> ActionGroups; }
 	public class GetAllSegmentsRequest { }
@@ -38,8 +38,21 @@ namespace PlayFab.AdminModels
 	public class GetContentUploadUrlResult { public string URL; }
 	public class GetDataReportRequest { public string ReportName; public int Year; public int Month; public int Day; }
 	public class GetDataReportResult { public string DownloadUrl; }
-	public class GetSegmentResult { }
-	public class PlayerStatisticDefinition { }
+	public class GetMatchmakerGameInfoRequest { public string LobbyId; }
+	public class GetMatchmakerGameInfoResult { public string LobbyId; public string TitleId; public string Mode; public string BuildVersion; public string ServerAddress; public uint ServerPort; public DateTime StartTime; public DateTime EndTime; public string Region; public List<string> Players; }
+	public class GetMatchmakerGameModesRequest { public string BuildVersion; }
+	public class GetMatchmakerGameModesResult { public List<GameModeInfo> GameModes; }
+	public class GetPlayerStatisticDefinitionsRequest { }
+	public class GetPlayerStatisticDefinitionsResult { public List<PlayerStatisticDefinition> Statistics; }
+	public class GetPlayersSegmentsRequest { public string PlayFabId; }
+	public class GetPlayersSegmentsResult { public List<GetSegmentResult> Segments; }
+	public class GetSegmentResult { public string Id; public string Name; public string ABTestParent; }
+	public class PlayerLinkedAccount { public string PlatformUserId; public string Username; public string Email; public string Platform; }
+	public class PlayerProfile { public string PlayerId; public string TitleId; public string DisplayName; public string PublisherId; public Dictionary<string, int> Statistics; public uint TotalValueToDateInUSD; public Dictionary<string, uint> ValuesToDate; public Dictionary<string, int> VirtualCurrencyBalances; public List<AdCampaignAttribution> AdCampaignAttributions; public List<PushNotificationRegistration> PushNotificationRegistrations; public List<PlayerLinkedAccount> LinkedAccounts; public List<PlayerStatistic> PlayerStatistics; public string Origination; public DateTime Created; public DateTime LastLogin; public DateTime? BannedUntil; public List<string> Tags; }
+	public class PlayerStatistic { public string Id; public string Name; public uint StatisticValue; public uint StatisticVersion; }
+	public class PlayerStatisticDefinition { public string StatisticName; public uint CurrentVersion; public StatisticResetIntervalOption VersionChangeInterval; public StatisticAggregationMethod AggregationMethod; }
+	public class PlayerStatisticVersion { public string StatisticName; public uint Version; public string ArchiveDownloadUrl; public DateTime ScheduledActivationTime; public DateTime ActivationTime; public DateTime ScheduledDeactivationTime; public DateTime DeactivationTime; public string Status; }
+	public class PushNotificationRegistration { }
 	public class RandomResultTable { public string TableId; public List<ResultTableNode> Nodes; }
 	public enum Region { USCentral, EUWest }
 	public class ResultTableNode { public ResultTableNodeType ResultItemType; public string ResultItem; public int Weight; }
