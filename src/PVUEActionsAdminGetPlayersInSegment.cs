@@ -1,6 +1,5 @@
 using UnityEngine;
 using HutongGames.PlayMaker;
-using TMPro;
 using PlayFab;
 using PlayFab.AdminModels;
 using WeltaLin.AdminModels;

@@ -94,6 +94,7 @@ namespace HutongGames.PlayMaker.Actions
 				titleID.Value = result.TitleId;
 				// Status is stored as the enum name.
 				gameBuildStatus.Value = result.Status.ToString();
+				errorMessage.Value = result.ErrorMessage;
 
 				if (log) { Debug.Log("PVUELog - Getting Server Build Info was successful!"); }
 

@@ -81,7 +81,7 @@ namespace HutongGames.PlayMaker.Actions
 				dataVersion.Value = System.Convert.ToInt32(result.DataVersion);
 				
 				if (log) { Debug.Log("PVUELog - Getting User Data was successful!"); }
-				// thePlayfabID is never written here, so it keeps whatever value it had before.
+				thePlayfabID.Value = result.PlayFabId;
 				Finish();
 			}, errorCall => {
 				Debug.Log("PVUELog - There was an error Getting User Data! The error is: '" + errorCall.Error + "'!");

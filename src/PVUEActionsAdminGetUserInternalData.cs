@@ -84,7 +84,7 @@ namespace HutongGames.PlayMaker.Actions
 				dataVersion.Value = System.Convert.ToInt32(result.DataVersion);
 				
 				if (log) { Debug.Log("PVUELog - Getting User Internal Data was successful!"); }
-				// thePlayfabID is not set by this action and keeps its previous value.
+				thePlayfabID.Value = result.PlayFabId;
 				Finish();
 			}, errorCall => {
 				Debug.Log("PVUELog - There was an error Getting User Internal Data! The error is: '" + errorCall.Error + "'!");

@@ -82,6 +82,7 @@ namespace HutongGames.PlayMaker.Actions
 				Data_Values.Values = tempSplitValues;
 				// Versions above int.MaxValue throw during the conversion.
 				DataVersion.Value = Convert.ToInt32(result.DataVersion);
+				thePlayfabID.Value = result.PlayFabId;
 				if(log)
 				{
 					Debug.Log("PVUELog - Getting User Publisher Read-Only Data was successful!");

@@ -75,6 +75,7 @@ namespace HutongGames.PlayMaker.Actions
 				Data_Values.Values = tempSplitValues;
 				// Throws if the returned version exceeds int.MaxValue.
 				dataVersion.Value = Convert.ToInt32(result.DataVersion);
+				thePlayfabID.Value = result.PlayFabId;
 				if(log)
 				{
 					Debug.Log("PVUELog - Getting User Data was successful!");

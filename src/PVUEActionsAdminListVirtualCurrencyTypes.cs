@@ -3,8 +3,8 @@ using UnityEngine;
 namespace HutongGames.PlayMaker.Actions
 {
     /// <summary>
-    /// Lists the title's virtual currencies into an FsmArray; the action ends in OnEnter, so the
-    /// state does not wait for the reply.
+    /// Lists the title's virtual currencies into an FsmArray; the action ends when the reply
+    /// arrives, and an error leads out through errorEvent.
     /// </summary>
     [ActionCategory("P-VUE (PlayFab Visual Unity Extensions) - Admin")]
     [Tooltip("Retuns the list of all defined virtual currencies for the title.")]
@@ -32,8 +32,6 @@ namespace HutongGames.PlayMaker.Actions
         {
             // The request carries no fields, so every currency defined for the title is returned.
             PlayFab.AdminModels.ListVirtualCurrencyTypesRequest request = new PlayFab.AdminModels.ListVirtualCurrencyTypesRequest();
-            // The callbacks run later, after OnEnter has already called Finish, so the result
-            // arrives while the state may have moved on.
             PlayFab.PlayFabAdminAPI.ListVirtualCurrencyTypes(request,
               (PlayFab.AdminModels.ListVirtualCurrencyTypesResult result) =>
               {
@@ -53,9 +51,6 @@ namespace HutongGames.PlayMaker.Actions
                   error.Value = errorCall.Error.ToString();
                   Fsm.Event(errorEvent);
               });
-            // Finish runs straight after sending the call, so the state finishes before either
-            // callback fires.
-            Finish();
         }
     }
 }

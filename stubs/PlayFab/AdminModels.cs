@@ -44,20 +44,46 @@ namespace PlayFab.AdminModels
 	public class GetMatchmakerGameModesResult { public List<GameModeInfo> GameModes; }
 	public class GetPlayerStatisticDefinitionsRequest { }
 	public class GetPlayerStatisticDefinitionsResult { public List<PlayerStatisticDefinition> Statistics; }
+	public class GetPlayerStatisticVersionsRequest { public string StatisticName; }
+	public class GetPlayerStatisticVersionsResult { public List<PlayerStatisticVersion> StatisticVersions; }
+	public class GetPlayerTagsRequest { public string PlayFabId; public string Namespace; }
+	public class GetPlayerTagsResult { public string PlayFabId; public List<string> Tags; }
+	public class GetPlayersInSegmentRequest { public string SegmentId; public uint SecondsToLive; public uint MaxBatchSize; public string ContinuationToken; }
+	public class GetPlayersInSegmentResult { public int ProfilesInSegment; public string ContinuationToken; public List<PlayerProfile> PlayerProfiles; }
 	public class GetPlayersSegmentsRequest { public string PlayFabId; }
 	public class GetPlayersSegmentsResult { public List<GetSegmentResult> Segments; }
 	public class GetSegmentResult { public string Id; public string Name; public string ABTestParent; }
+	public class GetServerBuildInfoRequest { public string BuildId; }
+	public class GetServerBuildInfoResult { public string BuildId; public List<Region> ActiveRegions; public int MaxGamesPerHost; public int MinFreeGameSlots; public string Comment; public string TitleId; public DateTime Timestamp; public string Status; public string ErrorMessage; }
+	public class GetServerBuildUploadURLRequest { public string BuildId; }
+	public class GetServerBuildUploadURLResult { public string URL; }
+	public class GetUserBansRequest { public string PlayFabId; }
+	public class GetUserBansResult { public List<BanInfo> BanData; }
+	public class GetUserDataRequest { public List<string> Keys; public string PlayFabId; public uint IfChangedFromDataVersion; }
+	public class GetUserDataResult { public Dictionary<string, UserDataRecord> Data; public uint DataVersion; public string PlayFabId; }
+	public class IncrementPlayerStatisticVersionRequest { public string StatisticName; }
+	public class IncrementPlayerStatisticVersionResult { public PlayerStatisticVersion StatisticVersion; }
+	public class ListBuildsRequest { }
+	public class ListBuildsResult { public List<GetServerBuildInfoResult> Builds; }
+	public class ListVirtualCurrencyTypesRequest { }
+	public class ListVirtualCurrencyTypesResult { public List<VirtualCurrencyData> VirtualCurrencies; }
+	public class LookupUserAccountInfoRequest { public string PlayFabId; public string Username; public string Email; public string TitleDisplayName; }
+	public class LookupUserAccountInfoResult { public UserAccountInfo UserInfo; }
 	public class PlayerLinkedAccount { public string PlatformUserId; public string Username; public string Email; public string Platform; }
 	public class PlayerProfile { public string PlayerId; public string TitleId; public string DisplayName; public string PublisherId; public Dictionary<string, int> Statistics; public uint TotalValueToDateInUSD; public Dictionary<string, uint> ValuesToDate; public Dictionary<string, int> VirtualCurrencyBalances; public List<AdCampaignAttribution> AdCampaignAttributions; public List<PushNotificationRegistration> PushNotificationRegistrations; public List<PlayerLinkedAccount> LinkedAccounts; public List<PlayerStatistic> PlayerStatistics; public string Origination; public DateTime Created; public DateTime LastLogin; public DateTime? BannedUntil; public List<string> Tags; }
 	public class PlayerStatistic { public string Id; public string Name; public uint StatisticValue; public uint StatisticVersion; }
 	public class PlayerStatisticDefinition { public string StatisticName; public uint CurrentVersion; public StatisticResetIntervalOption VersionChangeInterval; public StatisticAggregationMethod AggregationMethod; }
 	public class PlayerStatisticVersion { public string StatisticName; public uint Version; public string ArchiveDownloadUrl; public DateTime ScheduledActivationTime; public DateTime ActivationTime; public DateTime ScheduledDeactivationTime; public DateTime DeactivationTime; public string Status; }
-	public class PushNotificationRegistration { }
+	public class PushNotificationRegistration { public string NotificationEndpointARN; public string Platform; }
 	public class RandomResultTable { public string TableId; public List<ResultTableNode> Nodes; }
+	public class RandomResultTableListing { public string CatalogVersion; public string TableId; public List<ResultTableNode> Nodes; }
 	public enum Region { USCentral, EUWest }
 	public class ResultTableNode { public ResultTableNodeType ResultItemType; public string ResultItem; public int Weight; }
 	public enum ResultTableNodeType { ItemId, TableId }
 	public enum StatisticAggregationMethod { Last, Sum }
 	public enum StatisticResetIntervalOption { Never, Day }
 	public class StoreItem { public string ItemId; public Dictionary<string, uint> VirtualCurrencyPrices; public Dictionary<string, uint> RealCurrencyPrices; }
+	public class UserAccountInfo { }
+	public class UserDataRecord { }
+	public class VirtualCurrencyData { }
 }
