@@ -70,9 +70,6 @@ namespace HutongGames.PlayMaker.Actions
                   error.Value = errorCall.Error.ToString();
                   Fsm.Event(errorEvent);
               });
-            // Finish is called right after sending, so the state ends without waiting for success
-            // or error.
-            Finish();
         }
     }
 }

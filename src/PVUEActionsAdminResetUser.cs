@@ -28,7 +28,8 @@ namespace HutongGames.PlayMaker.Actions
 
         /// <summary>
         /// Builds one credentials entry per element of userNames. The request therefore holds
-        /// exactly as many users as that array, and only Username is filled in.
+        /// exactly as many users as that array, each with its Username and the Password at the same
+        /// index.
         /// </summary>
         public override void OnEnter()
         {
@@ -39,6 +40,7 @@ namespace HutongGames.PlayMaker.Actions
                 // The "as string" cast yields null for any element that is not a string. That
                 // entry is then sent with no username.
                 oRequestUsers[i].Username = userNames.Values[i] as string;
+                oRequestUsers[i].Password = passwords.Values[i] as string;
             }
 
             List<PlayFab.AdminModels.UserCredentials> oUserData = new List<PlayFab.AdminModels.UserCredentials>(oRequestUsers);

@@ -62,6 +62,8 @@ namespace HutongGames.PlayMaker.Actions
 				}
 
 				//RequestProperties
+				itemGrant[i] = UnityEngine.ScriptableObject.CreateInstance<WeltaLin.AdminModels.ItemGrant>();
+				itemGrant[i].itemGrant = new PlayFab.AdminModels.ItemGrant();
 				itemGrant[i].itemGrant.PlayFabId = itemGrants[i].playfabID.Value;
 				itemGrant[i].itemGrant.ItemId = itemGrants[i].itemID.Value;
 				itemGrant[i].itemGrant.Annotation = itemGrants[i].annotation.Value;
@@ -73,6 +75,7 @@ namespace HutongGames.PlayMaker.Actions
 			//ResponseProperties
 			itemGrantResults.Values = itemGrant;
 
+			Finish();
 		}
 
 		[Serializable]

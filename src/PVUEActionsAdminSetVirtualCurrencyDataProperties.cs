@@ -41,6 +41,8 @@ namespace HutongGames.PlayMaker.Actions
 
 			for (int i = 0; i < virtualCurrencies.Length; i++)
 			{
+				virtualCurrency[i] = UnityEngine.ScriptableObject.CreateInstance<WeltaLin.AdminModels.VirtualCurrencyData>();
+				virtualCurrency[i].virtualCurrencyData = new PlayFab.AdminModels.VirtualCurrencyData();
 				virtualCurrency[i].virtualCurrencyData.CurrencyCode = virtualCurrencies[i].currencyCode.Value;
 				virtualCurrency[i].virtualCurrencyData.DisplayName = virtualCurrencies[i].displayName.Value;
 				// The three amounts are copied as FsmInt values without any range check. Limits
