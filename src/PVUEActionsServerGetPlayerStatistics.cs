@@ -90,6 +90,7 @@ namespace HutongGames.PlayMaker.Actions
 
             var request = new PlayFab.ServerModels.GetPlayerStatisticsRequest
             {
+                PlayFabId = playfabID.Value,
                 StatisticNames = needstatisticNames,
                 StatisticNameVersions = new List<PlayFab.ServerModels.StatisticNameVersion>(neededstatisticNameVersions)
             };

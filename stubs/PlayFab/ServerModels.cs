@@ -11,6 +11,7 @@ namespace PlayFab.ServerModels
 	public class AddPlayerTagResult { }
 	public class AddUserVirtualCurrencyRequest { public string PlayFabId; public string VirtualCurrency; public int Amount; }
 	public class AddUserVirtualCurrencyResult { public string PlayFabId; public string VirtualCurrency; public int BalanceChange; public int Balance; }
+	public class AndroidDeviceInfo { public string AndroidDeviceId; }
 	public class AuthenticateSessionTicketRequest { public string SessionTicket; }
 	public class AuthenticateSessionTicketResult { }
 	public class AwardSteamAchievementItem { public string PlayFabId; public string AchievementName; public bool Result; }
@@ -25,6 +26,7 @@ namespace PlayFab.ServerModels
 	public class CharacterResult { }
 	public class ConsumeItemRequest { public string PlayFabId; public string ItemInstanceId; public int ConsumeCount; public string CharacterId; }
 	public class ConsumeItemResult { public string ItemInstanceId; public int RemainingUses; }
+	public class CustomIdInfo { public string CustomId; }
 	public class DeleteCharacterFromUserRequest { public string PlayFabId; public string CharacterId; public bool SaveCharacterInventory; }
 	public class DeleteCharacterFromUserResult { }
 	public class DeleteUsersRequest { public List<string> PlayFabIds; public string TitleId; }
@@ -33,7 +35,11 @@ namespace PlayFab.ServerModels
 	public class DeregisterGameResult { }
 	public class EvaluateRandomResultTableRequest { public string TableId; public string CatalogVersion; }
 	public class EvaluateRandomResultTableResult { public string ResultItemId; }
-	public class GetActionGroupResult { }
+	public class FacebookInfo { public string FacebookId; public string FullName; }
+	public class FacebookPlayFabIdPair { }
+	public class FriendInfo { }
+	public class GameCenterInfo { public string GameCenterId; }
+	public class GetActionGroupResult { public string Name; public string Id; }
 	public class GetAllActionGroupsRequest { }
 	public class GetAllActionGroupsResult { public List<GetActionGroupResult> ActionGroups; }
 	public class GetAllSegmentsRequest { }
@@ -50,8 +56,38 @@ namespace PlayFab.ServerModels
 	public class GetCharacterStatisticsResult { public Dictionary<string, int> CharacterStatistics; }
 	public class GetFriendLeaderboardRequest { public string PlayFabId; public string StatisticName; public int StartPosition; public int MaxResultsCount; public bool IncludeSteamFriends; public bool IncludeFacebookFriends; }
 	public class GetFriendLeaderboardResult { public List<PlayerLeaderboardEntry> Leaderboard; }
+	public class GetFriendsListRequest { public string PlayFabId; public bool IncludeSteamFriends; public bool IncludeFacebookFriends; }
+	public class GetFriendsListResult { public List<FriendInfo> Friends; }
+	public class GetLeaderboardAroundCharacterRequest { public string StatisticName; public string PlayFabId; public string CharacterId; public string CharacterType; public int MaxResultsCount; }
+	public class GetLeaderboardAroundCharacterResult { public List<CharacterLeaderboardEntry> Leaderboard; }
+	public class GetLeaderboardAroundUserRequest { public string StatisticName; public string PlayFabId; public int MaxResultsCount; }
+	public class GetLeaderboardAroundUserResult { public List<PlayerLeaderboardEntry> Leaderboard; }
+	public class GetLeaderboardForUsersCharactersRequest { public string StatisticName; public string PlayFabId; public int MaxResultsCount; }
+	public class GetLeaderboardForUsersCharactersResult { public List<CharacterLeaderboardEntry> Leaderboard; }
+	public class GetLeaderboardRequest { public string StatisticName; public int StartPosition; public int MaxResultsCount; }
+	public class GetLeaderboardResult { public List<PlayerLeaderboardEntry> Leaderboard; }
+	public class GetPlayFabIDsFromFacebookIDsRequest { public List<string> FacebookIDs; }
+	public class GetPlayFabIDsFromFacebookIDsResult { public List<FacebookPlayFabIdPair> Data; }
+	public class GetPlayFabIDsFromSteamIDsRequest { public List<string> SteamStringIDs; }
+	public class GetPlayFabIDsFromSteamIDsResult { public List<SteamPlayFabIdPair> Data; }
+	public class GetPlayerCombinedInfoRequest { public string PlayFabId; public GetPlayerCombinedInfoRequestParams InfoRequestParameters; }
+	public class GetPlayerCombinedInfoRequestParams { }
+	public class GetPlayerCombinedInfoResult { public string PlayFabId; public GetPlayerCombinedInfoResultPayload InfoResultPayload; }
+	public class GetPlayerCombinedInfoResultPayload { }
+	public class GetPlayerStatisticVersionsRequest { public string StatisticName; }
+	public class GetPlayerStatisticVersionsResult { public List<PlayerStatisticVersion> StatisticVersions; }
+	public class GetPlayerStatisticsRequest { public List<string> StatisticNames; public List<StatisticNameVersion> StatisticNameVersions; public string PlayFabId; }
+	public class GetPlayerStatisticsResult { public string PlayFabId; public List<StatisticValue> Statistics; }
+	public class GetPlayerTagsRequest { public string PlayFabId; public string Namespace; }
+	public class GetPlayerTagsResult { public string PlayFabId; public List<string> Tags; }
+	public class GetPlayersInSegmentRequest { public string SegmentId; public uint SecondsToLive; public uint MaxBatchSize; public string ContinuationToken; }
+	public class GetPlayersInSegmentResult { public int ProfilesInSegment; public string ContinuationToken; public List<PlayerProfile> PlayerProfiles; }
+	public class GetPlayersSegmentsRequest { public string PlayFabId; }
+	public class GetPlayersSegmentsResult { public List<GetSegmentResult> Segments; }
 	public class GetPublisherDataRequest { public List<string> Keys; }
 	public class GetPublisherDataResult { public Dictionary<string, string> Data; }
+	public class GetRandomResultTablesRequest { public string CatalogVersion; public List<string> TableIDs; }
+	public class GetRandomResultTablesResult { public Dictionary<string, RandomResultTableListing> Tables; }
 	public class GetSegmentResult { }
 	public class GetTimeRequest { }
 	public class GetTimeResult { public DateTime Time; }
@@ -59,18 +95,40 @@ namespace PlayFab.ServerModels
 	public class GetTitleDataResult { public Dictionary<string, string> Data; }
 	public class GetTitleNewsRequest { public int Count; }
 	public class GetTitleNewsResult { public List<TitleNewsItem> News; }
+	public class GetUserAccountInfoRequest { public string PlayFabId; }
+	public class GetUserAccountInfoResult { public UserInfo UserInfo; }
+	public class GetUserBansRequest { public string PlayFabId; }
+	public class GetUserBansResult { public List<BanInfo> BanData; }
+	public class GoogleInfo { public string GoogleId; public string GoogleEmail; public string GoogleGender; public string GoogleLocale; }
+	public class IosDeviceInfo { public string IosDeviceId; }
 	public class ItemInstance { }
+	public class KongregateInfo { public string KongregateId; public string KongregateName; }
 	public class ListUsersCharactersRequest { public string PlayFabId; }
 	public class ListUsersCharactersResult { public List<CharacterResult> Characters; }
 	public class PlayerLeaderboardEntry { }
+	public class PlayerLinkedAccount { public string PlatformUserId; public string Username; public string Email; public string Platform; }
+	public class PlayerProfile { public string PlayerId; public string TitleId; public string DisplayName; public string PublisherId; public Dictionary<string, int> Statistics; public uint TotalValueToDateInUSD; public Dictionary<string, uint> ValuesToDate; public Dictionary<string, int> VirtualCurrencyBalances; public List<AdCampaignAttribution> AdCampaignAttributions; public List<PlayerLinkedAccount> LinkedAccounts; public List<PushNotificationRegistration> PushNotificationRegistrations; public List<PlayerStatistic> PlayerStatistics; public string Origination; public DateTime Created; public DateTime LastLogin; public DateTime? BannedUntil; public List<string> Tags; }
+	public class PlayerStatistic { }
+	public class PlayerStatisticVersion { }
+	public class PrivateInfo { public string Email; }
+	public class PsnInfo { public string PsnAccountId; public string PsnOnlineId; }
+	public class PushNotificationRegistration { }
+	public class RandomResultTableListing { }
 	public class SetPublisherDataRequest { public string Key; public string Value; }
 	public class SetPublisherDataResult { }
 	public class SetTitleDataRequest { public string Key; public string Value; }
 	public class SetTitleDataResult { }
+	public class StatisticNameVersion { }
+	public class StatisticValue { }
+	public class SteamInfo { public string SteamId; public string SteamCountry; public string SteamCurrency; public string SteamActivationStatus; }
+	public class SteamPlayFabIdPair { }
+	public class TitleInfo { public string DisplayName; public bool? isBanned; public string Origination; public DateTime Created; public DateTime FirstLogin; public DateTime LastLogin; }
 	public class TitleNewsItem { }
 	public class UpdateSharedGroupDataRequest { public string SharedGroupId; public Dictionary<string, string> Data; public List<string> KeysToRemove; public UserDataPermission Permission; }
 	public class UpdateSharedGroupDataResult { }
 	public enum UserDataPermission { Private, Public }
 	public class UserDataRecord { }
+	public class UserInfo { public string PlayFabId; public string Username; public DateTime Created; public TitleInfo TitleInfo; public PrivateInfo PrivateInfo; public FacebookInfo FacebookInfo; public SteamInfo SteamInfo; public GameCenterInfo GameCenterInfo; public IosDeviceInfo IosDeviceInfo; public AndroidDeviceInfo AndroidDeviceInfo; public KongregateInfo KongregateInfo; public PsnInfo PsnInfo; public GoogleInfo GoogleInfo; public XboxInfo XboxInfo; public CustomIdInfo CustomIdInfo; }
 	public class VirtualCurrencyRechargeTime { }
+	public class XboxInfo { public string XboxUserId; }
 }

@@ -7,6 +7,8 @@ namespace HutongGames.PlayMaker
 	{
 		public Fsm Fsm { get; set; }
 		public bool Finished { get; private set; }
+		/// <summary>The editor calls it when the action is added or reset.</summary>
+		public virtual void Reset() { }
 		public virtual void OnEnter() { }
 		public void Finish() { Finished = true; }
 	}
@@ -25,7 +27,11 @@ namespace HutongGames.PlayMaker
 	}
 
 	public class FsmString { public string Value { get; set; } }
-	public class FsmInt { public int Value { get; set; } }
+	public class FsmInt
+	{
+		public int Value { get; set; }
+		public static implicit operator FsmInt(int value) => new FsmInt { Value = value };
+	}
 	public class FsmBool { public bool Value { get; set; } }
 	public class FsmFloat { public float Value { get; set; } }
 	public class FsmEnum { public Enum Value { get; set; } }
