@@ -106,6 +106,7 @@ namespace HutongGames.PlayMaker.Actions
                 // Convert.ToInt32 throws OverflowException if the returned version is above
                 // int.MaxValue.
                 dataVersion.Value = Convert.ToInt32(result.DataVersion);
+                thePlayfabID.Value = result.PlayFabId;
 
                 if (log)
                 {

@@ -31,7 +31,7 @@ namespace HutongGames.PlayMaker.Actions
         public FsmArray VirtualCurrency_Keys;
 
         [Tooltip("Array of virtual currency balance(s) belonging to the user. Value (Int) of Key-Value Pair. (Read Only)")]
-        [ArrayEditor(VariableType.Int32)]
+        [ArrayEditor(VariableType.Int)]
         public FsmArray VirtualCurrency_Values;
 
         [Tooltip("Array of remaining times and timestamps for virtual currencies. Key (String) of Key-Value Pair. (Read Only)")]

@@ -111,6 +111,7 @@ namespace HutongGames.PlayMaker.Actions
                 // Convert.ToInt32 throws OverflowException if the returned version is above
                 // int.MaxValue.
                 DataVersion.Value = Convert.ToInt32(result.DataVersion);
+                thePlayfabID.Value = result.PlayFabId;
 
                 if (log)
                 {

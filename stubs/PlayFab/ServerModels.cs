@@ -99,12 +99,36 @@ namespace PlayFab.ServerModels
 	public class GetUserAccountInfoResult { public UserInfo UserInfo; }
 	public class GetUserBansRequest { public string PlayFabId; }
 	public class GetUserBansResult { public List<BanInfo> BanData; }
+	public class GetUserDataRequest { public List<string> Keys; public string PlayFabId; public uint IfChangedFromDataVersion; }
+	public class GetUserDataResult { public Dictionary<string, UserDataRecord> Data; public uint DataVersion; public string PlayFabId; }
+	public class GetUserInventoryRequest { public string PlayFabId; }
+	public class GetUserInventoryResult { public string PlayFabId; public List<ItemInstance> Inventory; public Dictionary<string, int> VirtualCurrency; public Dictionary<string, VirtualCurrencyRechargeTime> VirtualCurrencyRechargeTimes; }
 	public class GoogleInfo { public string GoogleId; public string GoogleEmail; public string GoogleGender; public string GoogleLocale; }
+	public class GrantCharacterToUserRequest { public string PlayFabId; public string CharacterName; public string CharacterType; }
+	public class GrantCharacterToUserResult { public string CharacterId; }
+	public class GrantItemsToCharacterRequest { public string PlayFabId; public string CharacterId; public List<string> ItemIds; public string CatalogVersion; public string Annotation; }
+	public class GrantItemsToCharacterResult { public List<GrantedItemInstance> ItemGrantResults; }
+	public class GrantItemsToUserRequest { public string PlayFabId; public List<string> ItemIds; public string CatalogVersion; public string Annotation; }
+	public class GrantItemsToUserResult { public List<GrantedItemInstance> ItemGrantResults; }
+	public class GrantItemsToUsersRequest { public List<ItemGrant> ItemGrants; public string CatalogVersion; }
+	public class GrantItemsToUsersResult { public List<GrantedItemInstance> ItemGrantResults; }
+	public class GrantedItemInstance { }
 	public class IosDeviceInfo { public string IosDeviceId; }
+	public class ItemGrant { }
 	public class ItemInstance { }
 	public class KongregateInfo { public string KongregateId; public string KongregateName; }
 	public class ListUsersCharactersRequest { public string PlayFabId; }
 	public class ListUsersCharactersResult { public List<CharacterResult> Characters; }
+	public class ModifyItemUsesRequest { public string PlayFabId; public string ItemInstanceId; public int UsesToAdd; }
+	public class ModifyItemUsesResult { public string ItemInstanceId; public int RemainingUses; }
+	public class MoveItemToCharacterFromCharacterRequest { public string PlayFabId; public string GivingCharacterId; public string ReceivingCharacterId; public string ItemInstanceId; }
+	public class MoveItemToCharacterFromCharacterResult { }
+	public class MoveItemToCharacterFromUserRequest { public string PlayFabId; public string CharacterId; public string ItemInstanceId; }
+	public class MoveItemToCharacterFromUserResult { }
+	public class MoveItemToUserFromCharacterRequest { public string PlayFabId; public string CharacterId; public string ItemInstanceId; }
+	public class MoveItemToUserFromCharacterResult { }
+	public class NotifyMatchmakerPlayerLeftRequest { public string LobbyId; public string PlayFabId; }
+	public class NotifyMatchmakerPlayerLeftResult { public string PlayerState; }
 	public class PlayerLeaderboardEntry { }
 	public class PlayerLinkedAccount { public string PlatformUserId; public string Username; public string Email; public string Platform; }
 	public class PlayerProfile { public string PlayerId; public string TitleId; public string DisplayName; public string PublisherId; public Dictionary<string, int> Statistics; public uint TotalValueToDateInUSD; public Dictionary<string, uint> ValuesToDate; public Dictionary<string, int> VirtualCurrencyBalances; public List<AdCampaignAttribution> AdCampaignAttributions; public List<PlayerLinkedAccount> LinkedAccounts; public List<PushNotificationRegistration> PushNotificationRegistrations; public List<PlayerStatistic> PlayerStatistics; public string Origination; public DateTime Created; public DateTime LastLogin; public DateTime? BannedUntil; public List<string> Tags; }
@@ -114,6 +138,25 @@ namespace PlayFab.ServerModels
 	public class PsnInfo { public string PsnAccountId; public string PsnOnlineId; }
 	public class PushNotificationRegistration { }
 	public class RandomResultTableListing { }
+	public class RedeemCouponRequest { public string CouponCode; public string PlayFabId; public string CatalogVersion; }
+	public class RedeemCouponResult { public List<ItemInstance> GrantedItems; }
+	public class RedeemMatchmakerTicketRequest { public string Ticket; public string LobbyId; }
+	public class RedeemMatchmakerTicketResult { public bool TicketIsValid; public UserAccountInfo UserInfo; }
+	public class RefreshGameServerInstanceHeartbeatRequest { public string LobbyId; }
+	public class RefreshGameServerInstanceHeartbeatResult { }
+	public enum Region { USCentral, EUWest }
+	public class RegisterGameRequest { public string ServerHost; public string ServerPort; public string Build; public Region Region; public string GameMode; public Dictionary<string, string> Tags; }
+	public class RegisterGameResult { }
+	public class RemoveFriendRequest { public string PlayFabId; public string FriendPlayFabId; }
+	public class RemoveFriendResult { }
+	public class RemovePlayerTagRequest { public string PlayFabId; public string TagName; }
+	public class RemovePlayerTagResult { }
+	public class ReportPlayerServerRequest { public string ReporterId; public string ReporteeId; public string TitleId; public string Comment; }
+	public class ReportPlayerServerResult { public bool Updated; public int SubmissionsRemaining; }
+	public class RevokeAllBansForUserRequest { public string PlayFabId; }
+	public class RevokeAllBansForUserResult { public List<BanInfo> BanData; }
+	public class RevokeBansRequest { public List<string> BanIds; }
+	public class RevokeBansResult { public List<BanInfo> BanData; }
 	public class SetPublisherDataRequest { public string Key; public string Value; }
 	public class SetPublisherDataResult { }
 	public class SetTitleDataRequest { public string Key; public string Value; }
@@ -126,6 +169,7 @@ namespace PlayFab.ServerModels
 	public class TitleNewsItem { }
 	public class UpdateSharedGroupDataRequest { public string SharedGroupId; public Dictionary<string, string> Data; public List<string> KeysToRemove; public UserDataPermission Permission; }
 	public class UpdateSharedGroupDataResult { }
+	public class UserAccountInfo { }
 	public enum UserDataPermission { Private, Public }
 	public class UserDataRecord { }
 	public class UserInfo { public string PlayFabId; public string Username; public DateTime Created; public TitleInfo TitleInfo; public PrivateInfo PrivateInfo; public FacebookInfo FacebookInfo; public SteamInfo SteamInfo; public GameCenterInfo GameCenterInfo; public IosDeviceInfo IosDeviceInfo; public AndroidDeviceInfo AndroidDeviceInfo; public KongregateInfo KongregateInfo; public PsnInfo PsnInfo; public GoogleInfo GoogleInfo; public XboxInfo XboxInfo; public CustomIdInfo CustomIdInfo; }
