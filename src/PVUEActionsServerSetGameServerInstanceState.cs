@@ -4,7 +4,6 @@ using HutongGames.PlayMaker.Actions;
 using PlayFab;
 using PlayFab.ServerModels;
 using WeltaLin.ServerModels;
-using EvlaNix;
 
 namespace HutongGames.PlayMaker.Actions
 {

@@ -5,7 +5,6 @@ using HutongGames.PlayMaker.Actions;
 using PlayFab;
 using PlayFab.ServerModels;
 using WeltaLin.ServerModels;
-using EvlaNix;
 
 namespace HutongGames.PlayMaker.Actions
 {

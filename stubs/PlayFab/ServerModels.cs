@@ -39,6 +39,7 @@ namespace PlayFab.ServerModels
 	public class FacebookPlayFabIdPair { }
 	public class FriendInfo { }
 	public class GameCenterInfo { public string GameCenterId; }
+	public enum GameInstanceState { Open, Closed }
 	public class GetActionGroupResult { public string Name; public string Id; }
 	public class GetAllActionGroupsRequest { }
 	public class GetAllActionGroupsResult { public List<GetActionGroupResult> ActionGroups; }
@@ -157,22 +158,58 @@ namespace PlayFab.ServerModels
 	public class RevokeAllBansForUserResult { public List<BanInfo> BanData; }
 	public class RevokeBansRequest { public List<string> BanIds; }
 	public class RevokeBansResult { public List<BanInfo> BanData; }
+	public class RevokeInventoryItemRequest { public string PlayFabId; public string CharacterId; public string ItemInstanceId; }
+	public class RevokeInventoryItemResult { }
+	public class SendPushNotificationRequest { public string Recipient; public string Message; public string Subject; }
+	public class SendPushNotificationResult { }
+	public class SetGameServerInstanceDataRequest { public string LobbyId; public string GameServerData; }
+	public class SetGameServerInstanceDataResult { }
+	public class SetGameServerInstanceStateRequest { public string LobbyId; public GameInstanceState State; }
+	public class SetGameServerInstanceStateResult { }
+	public class SetGameServerInstanceTagsRequest { public string LobbyId; public Dictionary<string, string> Tags; }
+	public class SetGameServerInstanceTagsResult { }
 	public class SetPublisherDataRequest { public string Key; public string Value; }
 	public class SetPublisherDataResult { }
 	public class SetTitleDataRequest { public string Key; public string Value; }
 	public class SetTitleDataResult { }
 	public class StatisticNameVersion { }
+	public class StatisticUpdate { }
 	public class StatisticValue { }
 	public class SteamInfo { public string SteamId; public string SteamCountry; public string SteamCurrency; public string SteamActivationStatus; }
 	public class SteamPlayFabIdPair { }
+	public class SubtractCharacterVirtualCurrencyRequest { public string PlayFabId; public string CharacterId; public string VirtualCurrency; public int Amount; }
+	public class SubtractCharacterVirtualCurrencyResult { public string VirtualCurrency; public int Balance; }
+	public class SubtractUserVirtualCurrencyRequest { public string PlayFabId; public string VirtualCurrency; public int Amount; }
+	public class SubtractUserVirtualCurrencyResult { public string PlayFabId; public string VirtualCurrency; public int BalanceChange; public int Balance; }
 	public class TitleInfo { public string DisplayName; public bool? isBanned; public string Origination; public DateTime Created; public DateTime FirstLogin; public DateTime LastLogin; }
 	public class TitleNewsItem { }
+	public class UnlockContainerInstanceRequest { public string PlayFabId; public string ContainerItemInstanceId; public string CharacterId; public string KeyItemInstanceId; public string CatalogVersion; }
+	public class UnlockContainerInstanceResult { public string UnlockedItemInstanceId; public string UnlockedWithItemInstanceId; public List<ItemInstance> GrantedItems; public Dictionary<string, uint> VirtualCurrency; }
+	public class UpdateBanRequest { }
+	public class UpdateBansRequest { public List<UpdateBanRequest> Bans; }
+	public class UpdateBansResult { public List<BanInfo> BanData; }
+	public class UpdateCharacterDataRequest { public string PlayFabId; public string CharacterId; public Dictionary<string, string> Data; public List<string> KeysToRemove; public UserDataPermission Permission; }
+	public class UpdateCharacterDataResult { public uint DataVersion; }
+	public class UpdateCharacterStatisticsRequest { public string PlayFabId; public string CharacterId; public Dictionary<string, int> CharacterStatistics; }
+	public class UpdateCharacterStatisticsResult { }
+	public class UpdatePlayerStatisticsRequest { public string PlayFabId; public List<StatisticUpdate> Statistics; }
+	public class UpdatePlayerStatisticsResult { }
 	public class UpdateSharedGroupDataRequest { public string SharedGroupId; public Dictionary<string, string> Data; public List<string> KeysToRemove; public UserDataPermission Permission; }
 	public class UpdateSharedGroupDataResult { }
+	public class UpdateUserDataRequest { public string PlayFabId; public Dictionary<string, string> Data; public List<string> KeysToRemove; public UserDataPermission Permission; }
+	public class UpdateUserDataResult { public uint DataVersion; }
+	public class UpdateUserInternalDataRequest { public string PlayFabId; public Dictionary<string, string> Data; public List<string> KeysToRemove; }
+	public class UpdateUserInternalDataResult { public uint DataVersion; }
 	public class UserAccountInfo { }
 	public enum UserDataPermission { Private, Public }
 	public class UserDataRecord { }
 	public class UserInfo { public string PlayFabId; public string Username; public DateTime Created; public TitleInfo TitleInfo; public PrivateInfo PrivateInfo; public FacebookInfo FacebookInfo; public SteamInfo SteamInfo; public GameCenterInfo GameCenterInfo; public IosDeviceInfo IosDeviceInfo; public AndroidDeviceInfo AndroidDeviceInfo; public KongregateInfo KongregateInfo; public PsnInfo PsnInfo; public GoogleInfo GoogleInfo; public XboxInfo XboxInfo; public CustomIdInfo CustomIdInfo; }
 	public class VirtualCurrencyRechargeTime { }
+	public class WriteServerCharacterEventRequest { public string PlayFabId; public string CharacterId; public string EventName; public DateTime? Timestamp; public Dictionary<string, object> Body; }
+	public class WriteServerCharacterEventResult { public string EventId; }
+	public class WriteServerPlayerEventRequest { public string PlayFabId; public string EventName; public DateTime? Timestamp; public Dictionary<string, object> Body; }
+	public class WriteServerPlayerEventResult { public string EventId; }
+	public class WriteTitleEventRequest { public string EventName; public DateTime? Timestamp; public Dictionary<string, object> Body; }
+	public class WriteTitleEventResult { public string EventId; }
 	public class XboxInfo { public string XboxUserId; }
 }
