@@ -24,5 +24,5 @@ namespace PlayFab
 		public string ErrorMessage;
 	}
 
-	public enum PlayFabErrorCode { ServiceUnavailable, InvalidParams, AccountNotFound, NotAuthorized }
+	public enum PlayFabErrorCode { ServiceUnavailable, InvalidParams, NotAuthorized }
 }

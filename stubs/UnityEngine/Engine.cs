@@ -13,7 +13,7 @@ namespace UnityEngine
 		public static float deltaTime => unscaledDeltaTime * timeScale;
 	}
 
-	public enum KeyCode { None, C, P }
+	public enum KeyCode { C, P }
 
 	public static class Input
 	{
