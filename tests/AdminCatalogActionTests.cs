@@ -9,7 +9,7 @@ using W = WeltaLin.AdminModels;
 
 public class AdminCatalogActionTests
 {
-	static FsmArray Catalog(CatalogItem item) => A(new[] { Wrap<W.CatalogItem>(new CatalogItem()), Wrap<W.CatalogItem>(item) });
+	internal static FsmArray Catalog(CatalogItem item) => A(new[] { Wrap<W.CatalogItem>(new CatalogItem()), Wrap<W.CatalogItem>(item) });
 
 	[Fact]
 	public void AdminErrorPath()

@@ -8,9 +8,6 @@ using W = WeltaLin.AdminModels;
 
 public class AdminDataActionTests
 {
-
-	static HutongGames.PlayMaker.FsmArray Catalog(CatalogItem item) => A(new[] { Wrap<W.CatalogItem>(new CatalogItem()), Wrap<W.CatalogItem>(item) });
-
 	static GetUserDataResult UserData(UserDataRecord record) => new GetUserDataResult { PlayFabId = "P1", DataVersion = 6, Data = new Dictionary<string, UserDataRecord> { ["garage"] = record } };
 
 	static void AssertUserData(UserDataRecord record, HutongGames.PlayMaker.FsmArray keys, HutongGames.PlayMaker.FsmArray values, int version)
@@ -71,7 +68,7 @@ public class AdminDataActionTests
 	public void GetPricesFromCatalogItemsIndex()
 	{
 		var item = new CatalogItem { VirtualCurrencyPrices = new Dictionary<string, uint> { ["GC"] = 500 }, RealCurrencyPrices = new Dictionary<string, uint> { ["USD"] = 199 } };
-		var action = Run(new PVUEActionsAdminGetPricesFromCatalogItemsIndex { catalog = Catalog(item), index = I(1) });
+		var action = Run(new PVUEActionsAdminGetPricesFromCatalogItemsIndex { catalog = AdminCatalogActionTests.Catalog(item), index = I(1) });
 		Assert.Equal(new object[] { "GC" }, action.VirtualCurrency_Currencies.Values);
 		Assert.Equal(new object[] { 500 }, action.VirtualCurrency_Amounts.Values);
 		Assert.Equal(new object[] { "USD" }, action.RealCurrency_Currencies.Values);
@@ -82,7 +79,7 @@ public class AdminDataActionTests
 	public void GetPropertiesFromCatalogItemsIndex()
 	{
 		var item = new CatalogItem { ItemId = "car", ItemClass = "vehicle", CatalogVersion = "v1", ItemImageUrl = "http://localhost/car.png", Tags = new List<string> { "new" }, IsStackable = true, IsTradable = false, CanBecomeCharacter = true };
-		var action = Run(new PVUEActionsAdminGetPropertiesFromCatalogItemsIndex { catalog = Catalog(item), index = I(1) });
+		var action = Run(new PVUEActionsAdminGetPropertiesFromCatalogItemsIndex { catalog = AdminCatalogActionTests.Catalog(item), index = I(1) });
 		Assert.Equal(("car", "vehicle", "v1", "http://localhost/car.png"), (action.itemID.Value, action.itemClass.Value, action.catalogVersion.Value, action.itemUrl.Value));
 		Assert.Equal(new[] { "new" }, action.tags.Values);
 		Assert.Equal((true, false, true), (action.isStackable.Value, action.isTradable.Value, action.canBecomeCharacter.Value));
