@@ -21,6 +21,7 @@ public static class Program
 		ui.gameObject.SendMessage("Start");
 		Host.RunFrame(1 / 60f);
 		Print(ui);
+		Console.WriteLine("Sound: all " + AudioListener.volume + ", music " + GameObject.Find("GLOBAL").GetComponent<AudioSource>().volume);
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{
@@ -43,7 +44,7 @@ public static class Program
 	{
 		if (ui.carSelectUI_Panel.activeSelf)
 		{
-			Console.WriteLine("Car: " + ui.vehicleNameText.text + " | " + ui.vehicleHPText.text + " | " + ui.vehicleAvailableText.text + " | money " + ui.userMoneyText.text);
+			Console.WriteLine("Car: " + ui.vehicleNameText.text + " | " + ui.vehicleHPText.text + " | " + ui.vehicleAvailableText.text + " | money " + ui.userMoneyText.text + Paint(ui));
 			if (ui.moneyIsEnoughText.gameObject.activeSelf) Console.WriteLine("  " + ui.moneyIsEnoughText.text);
 			Console.WriteLine("  buttons: " + Describe(ui.previousCarButton) + Describe(ui.nextCarButton) + Describe(ui.selectCarButton) + Describe(ui.buyCarButton));
 		}
@@ -53,6 +54,16 @@ public static class Program
 			Console.WriteLine("  buttons: " + Describe(ui.previousSceneButton) + Describe(ui.nextSceneButton) + Describe(ui.selectSceneButton) + Describe(ui.sceneToCarBackButton));
 		}
 		if (SceneManager.loadedBuildIndex >= 0) Console.WriteLine("Loaded scene build index " + SceneManager.loadedBuildIndex);
+	}
+
+	/// <summary>The texture UIDynamics set on the shown car's renderer, in the first material that has one.</summary>
+	static string Paint(UIDynamics ui)
+	{
+		foreach (Material material in ui.carBodyPaintRenderersList[GlobalControl.Instance.gameData.currentCarIndex].materials)
+		{
+			if (material.mainTexture != null) return " | paint " + material.mainTexture.name;
+		}
+		return "";
 	}
 
 	static string Describe(Button button)
