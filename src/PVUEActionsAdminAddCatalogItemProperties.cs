@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using WeltaLin.AdminModels;
 using UnityEngine;
+using System.Linq;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -129,9 +130,8 @@ namespace HutongGames.PlayMaker.Actions
             // as many entries. Extra amounts are dropped.
             if (RealCurrency_Currencies.Values.Length > 0 && RealCurrency_Amounts.Values.Length > 0)
             {
-                // The "as string[]" cast gives null unless the stored array is a string array. The
-                // List constructor then throws.
-                List<string> oKeys = new List<string>(RealCurrency_Currencies.Values as string[]);
+                // Each element is cast to string, so an element of another type throws.
+                List<string> oKeys = new List<string>(RealCurrency_Currencies.Values.Cast<string>());
                 List<int> oValues = new List<int>();
 
                 for (int i = 0; i < RealCurrency_Amounts.Values.Length; i++)
@@ -152,7 +152,7 @@ namespace HutongGames.PlayMaker.Actions
             // When no tags are entered, Tags stays unset rather than becoming an empty list.
             if (tags.Values.Length > 0)
             {
-                item.Tags = new List<string>(tags.Values as string[]);
+                item.Tags = new List<string>(tags.Values.Cast<string>());
             }
 
             // Each optional section is copied only when an object is assigned. An object of the
@@ -183,7 +183,7 @@ namespace HutongGames.PlayMaker.Actions
             // The existing entries are copied into a new list and the array is reassigned, because
             // FsmArray values cannot be appended to in place. Each run adds one more item and
             // keeps the older ones.
-            List<CatalogItem> temp = new List<CatalogItem>(catalogItems.Values as CatalogItem[]);
+            List<CatalogItem> temp = new List<CatalogItem>(catalogItems.Values.Cast<CatalogItem>());
             // The item is wrapped in a ScriptableObject so it can live in the object array
             // declared with the CatalogItem type.
             CatalogItem item2 = ScriptableObject.CreateInstance<CatalogItem>();

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using WeltaLin.AdminModels;
 using UnityEngine;
+using System.Linq;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -48,7 +49,7 @@ namespace HutongGames.PlayMaker.Actions
 
             // Existing entries are kept and the new one goes at the end, so running the action
             // twice with the same values produces two identical modes.
-            List<GameModeInfo> temp = new List<GameModeInfo>(gameModes.Values as GameModeInfo[]);
+            List<GameModeInfo> temp = new List<GameModeInfo>(gameModes.Values.Cast<GameModeInfo>());
             GameModeInfo item2 = ScriptableObject.CreateInstance<GameModeInfo>();
             item2.gameModeInfo = gameMode;
             temp.Add(item2);

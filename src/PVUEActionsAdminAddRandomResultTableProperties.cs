@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using WeltaLin.AdminModels;
 using UnityEngine;
+using System.Linq;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -42,9 +43,9 @@ namespace HutongGames.PlayMaker.Actions
             PlayFab.AdminModels.RandomResultTable randomResultTable = new PlayFab.AdminModels.RandomResultTable();
             randomResultTable.TableId = tableID.Value;
 
-            // The nodes must be stored as an array of the wrapper node type. Otherwise the cast is
-            // null and Length throws.
-            ResultTableNode[] tempNodes = (resultNodes.Values as ResultTableNode[]);
+            // The nodes must be wrapper node objects; an element of another type makes the cast
+            // throw.
+            ResultTableNode[] tempNodes = (resultNodes.Values.Cast<ResultTableNode>().ToArray());
             PlayFab.AdminModels.ResultTableNode[] tableNodes = new PlayFab.AdminModels.ResultTableNode[tempNodes.Length];
             for (int i = 0; i < tableNodes.Length; i++)
             {
@@ -60,7 +61,7 @@ namespace HutongGames.PlayMaker.Actions
             // Although listed under response properties, this array is read as well as written.
             // Earlier tables stay, and the new one is added last, even when it reuses an existing
             // table id.
-            List<RandomResultTable> temp = new List<RandomResultTable>(randomResultTables.Values as RandomResultTable[]);
+            List<RandomResultTable> temp = new List<RandomResultTable>(randomResultTables.Values.Cast<RandomResultTable>());
             RandomResultTable item2 = ScriptableObject.CreateInstance<RandomResultTable>();
             item2.randomResultTable = randomResultTable;
             temp.Add(item2);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using PlayFab;
 using WeltaLin.AdminModels;
+using System.Linq;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -61,7 +62,7 @@ namespace HutongGames.PlayMaker.Actions
 
 			// The array is replaced rather than changed in place: existing entries are copied, the
 			// new one is appended, and the whole array is assigned back.
-			List<ResultTableNode> tableNodeList = new List<ResultTableNode>(resultNodes.Values as ResultTableNode[]);
+			List<ResultTableNode> tableNodeList = new List<ResultTableNode>(resultNodes.Values.Cast<ResultTableNode>());
 			// Each entry is a new ScriptableObject wrapper holding the PlayFab node, because the
 			// FsmArray is typed to the wrapper asset.
 			ResultTableNode resultTableNode = ScriptableObject.CreateInstance<ResultTableNode>();

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using PlayFab;
 using PlayFab.AdminModels;
 using UnityEngine;
+using System.Linq;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -90,8 +91,8 @@ namespace HutongGames.PlayMaker.Actions
 		public override void OnEnter()
 		{
 			// activeRegions must hold WeltaLin Region wrapper objects. With any other element
-			// type, the as cast gives null and the next line throws.
-			WeltaLin.AdminModels.Region[] regions = activeRegions.Values as WeltaLin.AdminModels.Region[];
+			// type, the cast throws.
+			WeltaLin.AdminModels.Region[] regions = activeRegions.Values.Cast<WeltaLin.AdminModels.Region>().ToArray();
 			// The backend region list has the same length and order as the wrapper array.
 			PlayFab.AdminModels.Region[] aRegions = new PlayFab.AdminModels.Region[regions.Length];
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using PlayFab;
 using WeltaLin.AdminModels;
+using System.Linq;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -79,14 +80,14 @@ namespace HutongGames.PlayMaker.Actions
 			}
 
 			if (RealCurrency_Keys.Length > 0 && RealCurrency_Values.Values.Length > 0) {
-				List<string> keyList = new List<string> (RealCurrency_Keys.Values as string[]);
+				List<string> keyList = new List<string> ();
 				List<int> valueList = new List<int> ();
 				for (int i = 0; i < RealCurrency_Values.Values.Length; i++) {
 					keyList.Add ((string)RealCurrency_Keys.Values [i]);
 					valueList.Add ((int)RealCurrency_Values.Values [i]);
 				}
 				Dictionary<string, uint> dict = new Dictionary<string, uint> ();
-				for (int x = 0; x < RealCurrency_Keys.Values.Length; x++) {
+				for (int x = 0; x < keyList.Count; x++) {
 					dict.Add (keyList [x], Convert.ToUInt32(valueList [x]));
 				}
 				storeItem.RealCurrencyPrices = dict as Dictionary<string, uint>;
@@ -94,7 +95,7 @@ namespace HutongGames.PlayMaker.Actions
 
 			// The store item array is copied, extended by one wrapper asset and reassigned as a
 			// whole.
-			List<StoreItem> storeItemList = new List<StoreItem>(storeItems.Values as StoreItem[]);
+			List<StoreItem> storeItemList = new List<StoreItem>(storeItems.Values.Cast<StoreItem>());
 			StoreItem storeItemInstance = ScriptableObject.CreateInstance<StoreItem>();
 			storeItemInstance.storeItem = storeItem;
 

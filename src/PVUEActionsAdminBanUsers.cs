@@ -4,6 +4,7 @@ using UnityEngine;
 using PlayFab.AdminModels;
 using WeltaLin.AdminModels;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace HutongGames.PlayMaker.Actions {
 
@@ -37,7 +38,7 @@ namespace HutongGames.PlayMaker.Actions {
 		public override void OnEnter()
 		{
             // Each entry wraps a PlayFab ban in its banRequest field.
-            var ban = bans.Values as WeltaLin.AdminModels.BanRequest[];
+            var ban = bans.Values.Cast<WeltaLin.AdminModels.BanRequest>().ToArray();
 
             // The PlayFab SDK takes its own BanRequest type, so each wrapper is unwrapped in the
             // same order, e.g. 3 entries give 3 requests.

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using HutongGames.PlayMaker;
 using PlayFab;
 using PlayFab.AdminModels;
+using System.Linq;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -34,7 +35,7 @@ namespace HutongGames.PlayMaker.Actions
 		public override void OnEnter()
 		{
 			// Request Properties
-			List<string> playerIds = new List<string>(playfabIDs.Values as string[]);
+			List<string> playerIds = new List<string>(playfabIDs.Values.Cast<string>());
 			DeleteUsersRequest request = new DeleteUsersRequest ();
 			request.PlayFabIds = playerIds;
 			// An empty title ID is sent unchanged; no default is filled in here.

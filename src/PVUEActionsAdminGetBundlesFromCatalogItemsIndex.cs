@@ -57,9 +57,10 @@ namespace HutongGames.PlayMaker.Actions
 				List<string> orderedBundledResultTables = bundle.Bundle.BundledResultTables;
 				// The keys and values are built from the same dictionary with no changes in
 				// between, so they stay aligned by position and the two output arrays pair up
-				// index for index.
-				List<string> orderedBundleVirtualCurrencyKeys = new List<string> (bundle.Bundle.BundledVirtualCurrencies.Keys);
-				List<uint> orderedBundleVirtualCurrencyValues = new List<uint> (bundle.Bundle.BundledVirtualCurrencies.Values);
+				// index for index. A bundle that grants no currency gives two empty arrays.
+				Dictionary<string, uint> bundledVirtualCurrencies = bundle.Bundle.BundledVirtualCurrencies ?? new Dictionary<string, uint> ();
+				List<string> orderedBundleVirtualCurrencyKeys = new List<string> (bundledVirtualCurrencies.Keys);
+				List<uint> orderedBundleVirtualCurrencyValues = new List<uint> (bundledVirtualCurrencies.Values);
 
 				// ToArray throws if the bundle has no item or result table list, so both lists are
 				// expected to be present whenever Bundle is set.

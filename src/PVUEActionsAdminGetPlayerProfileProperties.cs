@@ -124,13 +124,13 @@ namespace HutongGames.PlayMaker.Actions
             List<string> keysList_ValuesToDate = new List<string>(playerProfileResult.ValuesToDate.Keys);
             ValuesToDate_Keys.Values = keysList_ValuesToDate.ToArray();
 
-            // These values are unsigned, so each element stored is a boxed uint even though the
-            // variable is declared as an int array.
+            // These values are unsigned; each is converted to a boxed int to match the variable's
+            // Int element type, and a total above int.MaxValue makes Convert.ToInt32 throw.
             List<uint> valuesList_ValuesToDate = new List<uint>(playerProfileResult.ValuesToDate.Values);
             ValuesToDate_Values.Values = new object[playerProfileResult.ValuesToDate.Values.Count];
             for (var i = 0; i < ValuesToDate_Values.Values.Length; i++)
             {
-                ValuesToDate_Values.Values[i] = valuesList_ValuesToDate[i];
+                ValuesToDate_Values.Values[i] = Convert.ToInt32(valuesList_ValuesToDate[i]);
             }
 
             tags.Values = playerProfileResult.Tags.ToArray();

@@ -129,13 +129,12 @@ namespace HutongGames.PlayMaker.Actions
             List<string> keysList_ValuesToDate = new List<string>(playerProfileResult.ValuesToDate.Keys);
             ValuesToDate_Keys.Values = keysList_ValuesToDate.ToArray();
 
-            // Stored elements are boxed uint values, though the variable is declared as an int
-            // array.
+            // Each unsigned value is stored as a boxed int, the variable's Int element type.
             List<uint> valuesList_ValuesToDate = new List<uint>(playerProfileResult.ValuesToDate.Values);
             ValuesToDate_Values.Values = new object[playerProfileResult.ValuesToDate.Values.Count];
             for (var i = 0; i < ValuesToDate_Values.Values.Length; i++)
             {
-                ValuesToDate_Values.Values[i] = valuesList_ValuesToDate[i];
+                ValuesToDate_Values.Values[i] = Convert.ToInt32(valuesList_ValuesToDate[i]);
             }
 
             tags.Values = playerProfileResult.Tags.ToArray();

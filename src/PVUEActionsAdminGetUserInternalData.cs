@@ -4,6 +4,7 @@ using HutongGames.PlayMaker;
 using PlayFab;
 using PlayFab.AdminModels;
 using WeltaLin.AdminModels;
+using System.Linq;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -52,7 +53,7 @@ namespace HutongGames.PlayMaker.Actions
 		public override void OnEnter()
 		{
 			// Request Properties
-			List<string> keyList = new List<string>(keys.Values as string[]);
+			List<string> keyList = new List<string>(keys.Values.Cast<string>());
 			// The internal-data call takes the same GetUserDataRequest type as the public-data
 			// call.
 			GetUserDataRequest request = new GetUserDataRequest ();

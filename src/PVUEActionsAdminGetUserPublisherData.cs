@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System;
 using PlayFab;
 using WeltaLin.AdminModels;
+using System.Linq;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -54,7 +55,7 @@ namespace HutongGames.PlayMaker.Actions
 			// An empty array leaves Keys null so the service returns all keys.
 			if(keys.Values.Length > 0)
 			{
-				newKeys = new List<string>(keys.Values as string[]);
+				newKeys = new List<string>(keys.Values.Cast<string>());
 			}
 			var request = new PlayFab.AdminModels.GetUserDataRequest()
 			{

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System;
 using PlayFab;
 using WeltaLin.AdminModels;
+using System.Linq;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -55,7 +56,7 @@ namespace HutongGames.PlayMaker.Actions
 			// Leaving keys empty sends null, meaning all keys.
 			if(keys.Values.Length > 0)
 			{
-				newKeys = new List<string>(keys.Values as string[]);
+				newKeys = new List<string>(keys.Values.Cast<string>());
 			}
 			var request = new PlayFab.AdminModels.GetUserDataRequest()
 			{

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System;
 using PlayFab;
 using WeltaLin.AdminModels;
+using System.Linq;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -51,7 +52,7 @@ namespace HutongGames.PlayMaker.Actions
 		public override void OnEnter()
 		{
 			// Unlike the sibling actions, an empty key array here becomes an empty list, not null.
-			List<string> newKeys = new List<string>(keys.Values as string[]);
+			List<string> newKeys = new List<string>(keys.Values.Cast<string>());
 			var request = new PlayFab.AdminModels.GetUserDataRequest()
 			{
 				Keys = newKeys,

@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using System.Linq;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -40,7 +41,7 @@ namespace HutongGames.PlayMaker.Actions
         public override void OnEnter()
         {
             // Cast GameModeInfo array
-            WeltaLin.AdminModels.GameModeInfo[] gameModesToConvert = gameModes.Values as WeltaLin.AdminModels.GameModeInfo[];
+            WeltaLin.AdminModels.GameModeInfo[] gameModesToConvert = gameModes.Values.Cast<WeltaLin.AdminModels.GameModeInfo>().ToArray();
 
             // Create new GameModeInfo array
             PlayFab.AdminModels.GameModeInfo[] theGamemodesToConvert = new PlayFab.AdminModels.GameModeInfo[gameModesToConvert.Length];
@@ -52,7 +53,7 @@ namespace HutongGames.PlayMaker.Actions
                 // request entry is the mode held by the matching wrapper.
                 theGamemodesToConvert[i] = new PlayFab.AdminModels.GameModeInfo();
                 // The gameModes array must hold WeltaLin GameModeInfo objects. Otherwise the cast
-                // yields null and Length throws before any request is sent.
+                // throws before any request is sent.
                 theGamemodesToConvert[i] = gameModesToConvert[i].gameModeInfo;
             }
 

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using System.Linq;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -95,7 +96,7 @@ namespace HutongGames.PlayMaker.Actions
         public override void OnEnter()
         {
             // Cast Region array
-            WeltaLin.AdminModels.Region[] regionsToConvert = activeRegions.Values as WeltaLin.AdminModels.Region[];
+            WeltaLin.AdminModels.Region[] regionsToConvert = activeRegions.Values.Cast<WeltaLin.AdminModels.Region>().ToArray();
 
             // Create new Region array
             PlayFab.AdminModels.Region[] theRegionsToConvert = new PlayFab.AdminModels.Region[regionsToConvert.Length];
@@ -108,8 +109,7 @@ namespace HutongGames.PlayMaker.Actions
                 // holding the region carried by the matching wrapper object.
                 theRegionsToConvert[i] = PlayFab.AdminModels.Region.USCentral;
                 // activeRegions must hold WeltaLin Region objects. Any other element type makes
-                // the cast above yield null, and an empty slot here throws before any request is
-                // sent.
+                // the cast above throw, and an empty slot here throws before any request is sent.
                 theRegionsToConvert[i] = regionsToConvert[i].region;
             }
 
@@ -119,7 +119,7 @@ namespace HutongGames.PlayMaker.Actions
                 BuildId = buildID.Value,
                 MaxGamesPerHost = maxGamesPerHost.Value,
                 MinFreeGameSlots = minFreeGameSlots.Value,
-                Timestamp = Convert.ToDateTime(timeStamp.Value),
+                Timestamp = string.IsNullOrEmpty(timeStamp.Value) ? (DateTime?)null : Convert.ToDateTime(timeStamp.Value),
                 CommandLineTemplate = commandLineTemplate.Value,
                 ExecutablePath = executablePath.Value,
                 ActiveRegions = new List<PlayFab.AdminModels.Region>(theRegionsToConvert),

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Linq;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -31,7 +32,7 @@ namespace HutongGames.PlayMaker.Actions
         public override void OnEnter()
         {
             //set the customized vc data to Playfab's model
-            WeltaLin.AdminModels.VirtualCurrencyData[] d1 = virtualCurrencyDatas.Values as WeltaLin.AdminModels.VirtualCurrencyData[];
+            WeltaLin.AdminModels.VirtualCurrencyData[] d1 = virtualCurrencyDatas.Values.Cast<WeltaLin.AdminModels.VirtualCurrencyData>().ToArray();
             // The copy has the same length as the input; an empty array sends an empty list.
             PlayFab.AdminModels.VirtualCurrencyData[] d2 = new PlayFab.AdminModels.VirtualCurrencyData[d1.Length];
             for (int i = 0; i < d2.Length; i++)

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using PlayFab.AdminModels;
+using System.Linq;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -42,9 +43,8 @@ namespace HutongGames.PlayMaker.Actions
         /// </summary>
         public override void OnEnter()
         {
-            // The cast yields null unless Values is a CatalogItem array, and the List constructor
-            // throws on null.
-            List<CatalogItem> catalogItem = new List<CatalogItem>(Catalog.Values as CatalogItem[]);
+            // Each element is cast to CatalogItem, so an element of another type throws.
+            List<CatalogItem> catalogItem = new List<CatalogItem>(Catalog.Values.Cast<CatalogItem>());
 
             PlayFab.AdminModels.UpdateCatalogItemsRequest request = new PlayFab.AdminModels.UpdateCatalogItemsRequest
             {

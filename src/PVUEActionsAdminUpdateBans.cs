@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using System.Linq;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -30,9 +31,9 @@ namespace HutongGames.PlayMaker.Actions
 
         public override void OnEnter()
         {
-            // The "as" cast gives null unless the array's stored type is exactly the wrapper type.
-            // In that case reading Length on the next line throws before anything is sent.
-            WeltaLin.AdminModels.UpdateBanRequest[] oRequest = bans.Values as WeltaLin.AdminModels.UpdateBanRequest[];
+            // Each element is cast to the wrapper type; an element of another type throws before
+            // anything is sent.
+            WeltaLin.AdminModels.UpdateBanRequest[] oRequest = bans.Values.Cast<WeltaLin.AdminModels.UpdateBanRequest>().ToArray();
             PlayFab.AdminModels.UpdateBanRequest[] oRequestData = new PlayFab.AdminModels.UpdateBanRequest[oRequest.Length];
 
             for (int i = 0; i < oRequest.Length; i++)

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using PlayFab.AdminModels;
+using System.Linq;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -44,7 +45,7 @@ namespace HutongGames.PlayMaker.Actions
         public override void OnEnter()
         {
             //set the customized catalog data to Playfab's model
-            WeltaLin.AdminModels.CatalogItem[] d1 = catalog.Values as WeltaLin.AdminModels.CatalogItem[];
+            WeltaLin.AdminModels.CatalogItem[] d1 = catalog.Values.Cast<WeltaLin.AdminModels.CatalogItem>().ToArray();
             // The copy matches the input's length; an empty array sends no items.
             PlayFab.AdminModels.CatalogItem[] d2 = new PlayFab.AdminModels.CatalogItem[d1.Length];
             for (int i = 0; i < d2.Length; i++)

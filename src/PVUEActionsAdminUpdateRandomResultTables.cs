@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using PlayFab.AdminModels;
+using System.Linq;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -43,7 +44,7 @@ namespace HutongGames.PlayMaker.Actions
         public override void OnEnter()
         {
             //set the customized table data to Playfab's model
-            WeltaLin.AdminModels.RandomResultTable[] d1 = tables.Values as WeltaLin.AdminModels.RandomResultTable[];
+            WeltaLin.AdminModels.RandomResultTable[] d1 = tables.Values.Cast<WeltaLin.AdminModels.RandomResultTable>().ToArray();
             // Same length as the input; an empty array sends an empty table list.
             PlayFab.AdminModels.RandomResultTable[] d2 = new PlayFab.AdminModels.RandomResultTable[d1.Length];
             for (int i = 0; i < d2.Length; i++)

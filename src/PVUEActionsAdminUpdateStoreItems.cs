@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using PlayFab.AdminModels;
+using System.Linq;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -48,7 +49,7 @@ namespace HutongGames.PlayMaker.Actions
         public override void OnEnter()
         {
             //set the customized store data to Playfab's model
-            WeltaLin.AdminModels.StoreItem[] d1 = store.Values as WeltaLin.AdminModels.StoreItem[];
+            WeltaLin.AdminModels.StoreItem[] d1 = store.Values.Cast<WeltaLin.AdminModels.StoreItem>().ToArray();
             // The copy has the input's length; an empty array sends an empty list.
             PlayFab.AdminModels.StoreItem[] d2 = new PlayFab.AdminModels.StoreItem[d1.Length];
             for (int i = 0; i < d2.Length; i++)

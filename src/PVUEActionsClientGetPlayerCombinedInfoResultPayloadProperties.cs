@@ -222,13 +222,21 @@ namespace HutongGames.PlayMaker.Actions
 				responsePlayFabID.Value = result.PlayFabId;
 				
 				// Account fields are written first; if account info was switched off, AccountInfo
-				// may be absent and the dereferences inside TheResults run before any array below
-				// is filled.
-				TheResults (result);
+				// is absent and the account variables keep their earlier values.
+				if (result.InfoResultPayload.AccountInfo != null) TheResults (result);
 				
-				// Each collection is read through Count with no null check, so a section switched
-				// off in the inspector settings, or absent from the payload, can stop the callback
-				// here before later variables and Finish are reached.
+				// A section switched off in the inspector settings, or absent from the payload,
+				// reads as empty, so its variables are set to empty arrays.
+				PlayFab.ClientModels.InfoResultPayload payload = result.InfoResultPayload;
+				payload.UserInventory = payload.UserInventory ?? new List<PlayFab.ClientModels.ItemInstance>();
+				payload.UserVirtualCurrency = payload.UserVirtualCurrency ?? new Dictionary<string, int>();
+				payload.UserVirtualCurrencyRechargeTimes = payload.UserVirtualCurrencyRechargeTimes ?? new Dictionary<string, PlayFab.ClientModels.VirtualCurrencyRechargeTime>();
+				payload.UserData = payload.UserData ?? new Dictionary<string, PlayFab.ClientModels.UserDataRecord>();
+				payload.UserReadOnlyData = payload.UserReadOnlyData ?? new Dictionary<string, PlayFab.ClientModels.UserDataRecord>();
+				payload.CharacterList = payload.CharacterList ?? new List<PlayFab.ClientModels.CharacterResult>();
+				payload.CharacterInventories = payload.CharacterInventories ?? new List<PlayFab.ClientModels.CharacterInventory>();
+				payload.TitleData = payload.TitleData ?? new Dictionary<string, string>();
+				payload.PlayerStatistics = payload.PlayerStatistics ?? new List<PlayFab.ClientModels.StatisticValue>();
 				ItemInstance[] tInventory = new ItemInstance[result.InfoResultPayload.UserInventory.Count];
 				
 				for(int i = 0; i < result.InfoResultPayload.UserInventory.Count; i++)
@@ -379,8 +387,8 @@ namespace HutongGames.PlayMaker.Actions
 			titleInfoCreated.Value = result.InfoResultPayload.AccountInfo.TitleInfo.Created.ToString();
 			titleInfoFirstLogin.Value = result.InfoResultPayload.AccountInfo.TitleInfo.FirstLogin.ToString();
 			titleInfoLastLogin.Value = result.InfoResultPayload.AccountInfo.TitleInfo.LastLogin.ToString();
-			// Reading .Value on the nullable flag throws when the backend sends no ban state.
-			titleInfoIsBanned.Value = result.InfoResultPayload.AccountInfo.TitleInfo.isBanned.Value;
+			// No ban state from the backend stores false.
+			titleInfoIsBanned.Value = result.InfoResultPayload.AccountInfo.TitleInfo.isBanned.GetValueOrDefault();
 
 			// Linked platforms are optional in the payload; a missing one leaves its variables
 			// unchanged from any earlier run rather than clearing them.

@@ -84,9 +84,9 @@ namespace HutongGames.PlayMaker.Actions
                 MinCatalogVersion = minCatalogVersion.Value
             };
             
-            // Every response field is read without null checks; an absent Inventory,
-            // VirtualCurrency or VirtualCurrencyRechargeTimes would throw inside this callback
-            // before Finish runs.
+            // Every response field but VirtualCurrencyRechargeTimes, which a title with no
+            // recharging currencies leaves out, is read without null checks; an absent Inventory
+            // or VirtualCurrency would throw inside this callback before Finish runs.
             PlayFabMatchmakerAPI.UserInfo(request, result =>
             {
                 playfabIDResponse.Value = result.PlayFabId;
@@ -113,6 +113,7 @@ namespace HutongGames.PlayMaker.Actions
                 // array.
                 var virtualCurrency_Keys = new List<string>(result.VirtualCurrency.Keys);
                 var virtualCurrency_Values = new List<int>(result.VirtualCurrency.Values);
+                result.VirtualCurrencyRechargeTimes = result.VirtualCurrencyRechargeTimes ?? new Dictionary<string, PlayFab.MatchmakerModels.VirtualCurrencyRechargeTime>();
                 var virtualCurrencyRecharge_Keys = new List<string>(result.VirtualCurrencyRechargeTimes.Keys);
                 var virtualCurrencyRecharge_Values = new List<PlayFab.MatchmakerModels.VirtualCurrencyRechargeTime>(result.VirtualCurrencyRechargeTimes.Values);
 

@@ -2,6 +2,7 @@ using HutongGames.PlayMaker;
 using PlayFab;
 using PlayFab.ServerModels;
 using System.Collections.Generic;
+using System.Linq;
 namespace HutongGames.PlayMaker.Actions
 {
     /// <summary>
@@ -39,9 +40,8 @@ namespace HutongGames.PlayMaker.Actions
         /// </summary>
         public override void OnEnter()
         {
-            // With the "as" cast, a Values array whose runtime type is not BanRequest[] gives
-            // null, and .Length on the next line then throws.
-            var requestBans = bans.Values as WeltaLin.ServerModels.BanRequest[];
+            // Each element is cast to the BanRequest wrapper; an element of another type throws.
+            var requestBans = bans.Values.Cast<WeltaLin.ServerModels.BanRequest>().ToArray();
 
             // Each wrapper's banRequest is unwrapped in order, so ban i in the request matches
             // wrapper i in bans.

@@ -1,4 +1,5 @@
 using HutongGames.PlayMaker;
+using System.Linq;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -32,9 +33,9 @@ namespace HutongGames.PlayMaker.Actions
 
         public override void OnEnter()
         {
-            // The array is cast with as, so it must hold strings; any other element type gives
-            // null, and the List constructor then throws before a request is sent.
-            List<string> playfabIDList = new List<string>(playfabIDs.Values as string[]);
+            // Each element is cast to string, so it must hold strings; any other element type
+            // throws before a request is sent.
+            List<string> playfabIDList = new List<string>(playfabIDs.Values.Cast<string>());
             var Request = new DeleteUsersRequest
             {
                 PlayFabIds = playfabIDList,

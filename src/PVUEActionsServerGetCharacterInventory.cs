@@ -110,7 +110,9 @@ namespace HutongGames.PlayMaker.Actions
                 List<int> myVCValues = new List<int>(result.VirtualCurrency.Values);
 
                 // Same pairing rule for recharge times. For example, key i is a currency code, and
-                // value i is that currency's recharge time.
+                // value i is that currency's recharge time. A title with no recharging currencies
+                // gets no map, which reads as an empty one.
+                result.VirtualCurrencyRechargeTimes = result.VirtualCurrencyRechargeTimes ?? new Dictionary<string, PlayFab.ServerModels.VirtualCurrencyRechargeTime>();
                 List<string> myVCRTKeys = new List<string>(result.VirtualCurrencyRechargeTimes.Keys);
                 List<PlayFab.ServerModels.VirtualCurrencyRechargeTime> myVCRTValues = new List<PlayFab.ServerModels.VirtualCurrencyRechargeTime>(result.VirtualCurrencyRechargeTimes.Values);
 

@@ -135,7 +135,7 @@ namespace HutongGames.PlayMaker.Actions
 			List<string> tempValuesToDateKeys = new List<string>(_tempGetPlayerProfile.ValuesToDate.Keys);
 			ValuesToDate_Keys.Values = tempValuesToDateKeys.ToArray();
 
-			// These totals are unsigned. Each is boxed as a uint, even though the array is set up
+			// These totals are unsigned. Each is converted to a boxed int, as the array is set up
 			// for int elements.
 			List<uint> tempValuesToDateValues = new List<uint>(_tempGetPlayerProfile.ValuesToDate.Values);
 			ValuesToDate_Values.Values = new object[_tempGetPlayerProfile.ValuesToDate.Values.Count];
@@ -143,7 +143,7 @@ namespace HutongGames.PlayMaker.Actions
 			{
 				// The loop stops at the length of the new array, which equals the dictionary
 				// count, so the list index stays in range.
-				ValuesToDate_Values.Values[i] = tempValuesToDateValues[i];
+				ValuesToDate_Values.Values[i] = Convert.ToInt32(tempValuesToDateValues[i]);
 			}
 
 			// The tag strings are copied into a new array, so later changes to the profile's list

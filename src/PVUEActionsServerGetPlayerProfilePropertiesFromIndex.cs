@@ -139,12 +139,12 @@ namespace HutongGames.PlayMaker.Actions
 			List<string> tempValuesToDateKeys = new List<string>(_tempPlayerProfile.ValuesToDate.Keys);
 			ValuesToDate_Keys.Values = tempValuesToDateKeys.ToArray();
 
-			// The uint values are boxed as uint, not int, so readers must expect that type.
+			// The uint values are converted to boxed ints, the array's element type.
 			List<uint> tempValuesToDateValues = new List<uint>(_tempPlayerProfile.ValuesToDate.Values);
 			ValuesToDate_Values.Values = new object[_tempPlayerProfile.ValuesToDate.Values.Count];
 			for(int i = 0; i < ValuesToDate_Values.Values.Length; i++)
 			{
-				ValuesToDate_Values.Values[i] = tempValuesToDateValues[i];
+				ValuesToDate_Values.Values[i] = Convert.ToInt32(tempValuesToDateValues[i]);
 			}
 
 			tags.Values = _tempPlayerProfile.Tags.ToArray();

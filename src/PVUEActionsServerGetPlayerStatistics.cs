@@ -3,6 +3,7 @@ using UnityEngine;
 using PlayFab;
 using HutongGames.PlayMaker;
 using WeltaLin.ServerModels;
+using System.Linq;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -71,9 +72,9 @@ namespace HutongGames.PlayMaker.Actions
         /// </summary>
         public override void OnEnter()
         {
-            // The array must hold StatisticNameVersion wrappers, or the cast yields null and
-            // Length throws before any request is sent.
-            StatisticNameVersion[] localstatisticNameVersions = statisticNameVersions.Values as StatisticNameVersion[];
+            // The array must hold StatisticNameVersion wrappers, or the cast throws before any
+            // request is sent.
+            StatisticNameVersion[] localstatisticNameVersions = statisticNameVersions.Values.Cast<StatisticNameVersion>().ToArray();
             PlayFab.ServerModels.StatisticNameVersion[] neededstatisticNameVersions = new PlayFab.ServerModels.StatisticNameVersion[localstatisticNameVersions.Length];
             for (int i = 0; i < neededstatisticNameVersions.Length; i++)
             {
@@ -83,9 +84,9 @@ namespace HutongGames.PlayMaker.Actions
                 neededstatisticNameVersions[i] = localstatisticNameVersions[i].statisticNameVersion;
             }
 
-            // Both lists are always sent, even when empty; an array typed as anything but string
-            // makes the cast null and this constructor throws.
-            List<string> needstatisticNames = new List<string>(statisticNames.Values as string[]);
+            // Both lists are always sent, even when empty; an element that is not a string makes
+            // the cast throw.
+            List<string> needstatisticNames = new List<string>(statisticNames.Values.Cast<string>());
 
 
             var request = new PlayFab.ServerModels.GetPlayerStatisticsRequest

@@ -20,7 +20,7 @@ namespace HutongGames.PlayMaker.Actions
         [ActionSection("Response Properties")]
 
         [Tooltip("Mapping of Steam identifiers to PlayFab identifiers.. (Read Only)")]
-        [ArrayEditor(typeof(SteamPlayFabIdPair))]
+        [ArrayEditor(typeof(WeltaLin.ServerModels.SteamPlayFabIdPair))]
         public FsmArray data;
 
         [ActionSection("Miscellaneous Properties")]
@@ -55,9 +55,15 @@ namespace HutongGames.PlayMaker.Actions
             
             PlayFabServerAPI.GetPlayFabIDsFromSteamIDs(request, result =>
             {
-                // The raw SteamPlayFabIdPair objects are stored directly, with no ScriptableObject
-                // wrapping, matching the ArrayEditor type on data.
-                data.Values = result.Data.ToArray();
+                // Each pair is wrapped in a new ScriptableObject so the FsmArray, typed to the
+                // wrapper, can hold it.
+                var newPlayFabIDsFromSteamIDs = new WeltaLin.ServerModels.SteamPlayFabIdPair[result.Data.Count];
+                for (var i = 0; i < result.Data.Count; i++)
+                {
+                    newPlayFabIDsFromSteamIDs[i] = UnityEngine.ScriptableObject.CreateInstance<WeltaLin.ServerModels.SteamPlayFabIdPair>();
+                    newPlayFabIDsFromSteamIDs[i].steamPlayFabIdPair = result.Data[i];
+                }
+                data.Values = newPlayFabIDsFromSteamIDs;
                 if (log)
                 {
                     UnityEngine.Debug.Log("PVUELog - Getting Playfab IDs from Steam IDs was successful!");

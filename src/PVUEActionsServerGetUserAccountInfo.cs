@@ -136,9 +136,8 @@ namespace HutongGames.PlayMaker.Actions
 					titleInfoCreated.Value = result.UserInfo.TitleInfo.Created.ToString();
 					titleInfoFirstLogin.Value = result.UserInfo.TitleInfo.FirstLogin.ToString();
 					titleInfoLastLogin.Value = result.UserInfo.TitleInfo.LastLogin.ToString();
-					// isBanned is read with .Value, so a response that leaves it unset throws an
-					// InvalidOperationException instead of storing false.
-					titleInfoIsBanned.Value = result.UserInfo.TitleInfo.isBanned.Value;
+					// A response that leaves isBanned unset stores false.
+					titleInfoIsBanned.Value = result.UserInfo.TitleInfo.isBanned.GetValueOrDefault();
 
 					// Each linked-account block runs only when the response includes that section.
 					// For a missing section its fields keep whatever they held before, so values

@@ -88,7 +88,9 @@ namespace HutongGames.PlayMaker.Actions
                 List<int> myVCValues = new List<int>(result.VirtualCurrency.Values);
 
                 // The recharge keys and values are paired in the same way: key i is the currency
-                // whose recharge time is value i.
+                // whose recharge time is value i. A title with no recharging currencies gets no
+                // map, which reads as an empty one.
+                result.VirtualCurrencyRechargeTimes = result.VirtualCurrencyRechargeTimes ?? new Dictionary<string, PlayFab.ServerModels.VirtualCurrencyRechargeTime>();
                 List<string> myVCRTKeys = new List<string>(result.VirtualCurrencyRechargeTimes.Keys);
                 List<PlayFab.ServerModels.VirtualCurrencyRechargeTime> myVCRTValues = new List<PlayFab.ServerModels.VirtualCurrencyRechargeTime>(result.VirtualCurrencyRechargeTimes.Values);
 

@@ -4,6 +4,7 @@ using PlayFab;
 using HutongGames.PlayMaker;
 using WeltaLin.ServerModels;
 using System;
+using System.Linq;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -74,9 +75,8 @@ namespace HutongGames.PlayMaker.Actions
             // rather than none.
             if (keys.Values.Length > 0)
             {
-                // The array must be string typed; otherwise the cast yields null and the List
-                // constructor throws.
-                needKeys = new List<string>(keys.Values as string[]);
+                // The array must hold strings; any other element makes the cast throw.
+                needKeys = new List<string>(keys.Values.Cast<string>());
             }
 
             var request = new PlayFab.ServerModels.GetUserDataRequest

@@ -4,6 +4,7 @@ using PlayFab;
 using HutongGames.PlayMaker;
 using WeltaLin.ServerModels;
 using System;
+using System.Linq;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -75,8 +76,8 @@ namespace HutongGames.PlayMaker.Actions
         public override void OnEnter()
         {
             // Keys are always sent as a list, so an empty array sends an empty list rather than
-            // none; a non-string array makes the cast null and this throws.
-            List<string> localKeys = new List<string>(keys.Values as string[]);
+            // none; an element that is not a string makes the cast throw.
+            List<string> localKeys = new List<string>(keys.Values.Cast<string>());
 
             var request = new PlayFab.ServerModels.GetUserDataRequest
             {

@@ -1,6 +1,7 @@
 using System;
 using HutongGames.PlayMaker;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -60,7 +61,7 @@ namespace HutongGames.PlayMaker.Actions
             //RESOURCE: https://api.playfab.com/documentation/Server/method/GrantItemsToCharacter
             //LINK REFERENCE: https://api.playfab.com/documentation/server/method/GrantItemsToCharacter
 
-            List<string> myItemIds = new List<string>(itemIDs.Values as string[]);
+            List<string> myItemIds = new List<string>(itemIDs.Values.Cast<string>());
 
             // catalogVersion and annotation are passed through unchanged, so unset values leave
             // the defaults to the service.

@@ -1,6 +1,7 @@
 using System;
 using HutongGames.PlayMaker;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -45,7 +46,7 @@ namespace HutongGames.PlayMaker.Actions
             //RESOURCE: https://api.playfab.com/documentation/server/method/GrantItemsToUsers
             //LINK REFERENCE: https://api.playfab.com/documentation/server/method/GrantItemsToUsers
 
-            WeltaLin.ServerModels.ItemGrant[] convertValues = itemGrants.Values as WeltaLin.ServerModels.ItemGrant[];
+            WeltaLin.ServerModels.ItemGrant[] convertValues = itemGrants.Values.Cast<WeltaLin.ServerModels.ItemGrant>().ToArray();
 
             PlayFab.ServerModels.ItemGrant[] item_Grants = new PlayFab.ServerModels.ItemGrant[convertValues.Length];
 

@@ -4,6 +4,7 @@ using PlayFab;
 using PlayFab.ServerModels;
 using System.Collections.Generic;
 using UnityEngine;
+using System.Linq;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -34,9 +35,8 @@ namespace HutongGames.PlayMaker.Actions
 			
 		public override void OnEnter()
 		{
-			// The "as" cast gives null when the array does not hold this element type, and the
-			// Length read on the next line then throws.
-			WeltaLin.ServerModels.UpdateBanRequest[] updatedBans = bans.Values as WeltaLin.ServerModels.UpdateBanRequest[];
+			// Each element is cast to this wrapper type; an element of another type throws.
+			WeltaLin.ServerModels.UpdateBanRequest[] updatedBans = bans.Values.Cast<WeltaLin.ServerModels.UpdateBanRequest>().ToArray();
 			// The tooltip gives a limit of 100, but nothing here enforces it; a larger list is
 			// sent to the server as is.
 			PlayFab.ServerModels.UpdateBanRequest[] ids = new PlayFab.ServerModels.UpdateBanRequest[updatedBans.Length];

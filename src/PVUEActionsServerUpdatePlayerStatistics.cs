@@ -5,6 +5,7 @@ using PlayFab.ServerModels;
 using UnityEngine;
 using System.Collections.Generic;
 using WeltaLin.ServerModels;
+using System.Linq;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -32,9 +33,9 @@ namespace HutongGames.PlayMaker.Actions
 		
 		public override void OnEnter()
 		{
-			// The as cast gives null if the array does not hold this type, and updates.Length
-			// would then throw. An empty array sends an empty statistics list.
-			WeltaLin.ServerModels.StatisticUpdate[] updates = statistics.Values as WeltaLin.ServerModels.StatisticUpdate[];
+			// The cast throws if the array holds another type. An empty array sends an empty
+			// statistics list.
+			WeltaLin.ServerModels.StatisticUpdate[] updates = statistics.Values.Cast<WeltaLin.ServerModels.StatisticUpdate>().ToArray();
 			PlayFab.ServerModels.StatisticUpdate[] statisticUpdates = new PlayFab.ServerModels.StatisticUpdate[updates.Length];
 			
 			for (int i = 0; i < statisticUpdates.Length; i++)

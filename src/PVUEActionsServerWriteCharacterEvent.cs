@@ -5,6 +5,7 @@ using PlayFab.ServerModels;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using System.Linq;
 
 namespace HutongGames.PlayMaker.Actions
 {
@@ -54,8 +55,8 @@ namespace HutongGames.PlayMaker.Actions
 		{
 			Dictionary<string, object> eventBody = new Dictionary<string, object>();
 			// Body_Values must hold JsonObject wrappers from WeltaLin. Any other type makes this
-			// null, and the next line then throws.
-			WeltaLin.JsonObject[] jsonValues = Body_Values.Values as WeltaLin.JsonObject[];
+			// cast throw.
+			WeltaLin.JsonObject[] jsonValues = Body_Values.Values.Cast<WeltaLin.JsonObject>().ToArray();
 			var thisJson = new PlayFab.Json.JsonObject[jsonValues.Length];
 			for( int i = 0;i < thisJson.Length ;i++)
 			{

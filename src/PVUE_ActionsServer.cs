@@ -136,12 +136,12 @@ namespace HutongGames.PlayMaker.Actions {
 		#region Private variables and methods
 		
 		/// <summary>
-		/// The array must hold WeltaLin wrapper objects; with any other element type the 'as' cast
-		/// gives null and items.Length throws.
+		/// The array must hold WeltaLin wrapper objects; with any other element type the cast
+		/// throws.
 		/// </summary>
 		public override void OnEnter () {
 			//Convert achievements as PelriRixAwardSteamAchievementItem[] to PlayFab.ServerModels.AwardSteamAchievementItem[]
-			WeltaLin.ServerModels.AwardSteamAchievementItem[] items = achievements.Values as WeltaLin.ServerModels.AwardSteamAchievementItem[];
+			WeltaLin.ServerModels.AwardSteamAchievementItem[] items = achievements.Values.Cast<WeltaLin.ServerModels.AwardSteamAchievementItem>().ToArray();
 			PlayFab.ServerModels.AwardSteamAchievementItem[] convertedItems = new PlayFab.ServerModels.AwardSteamAchievementItem[items.Length];
 			for(int i = 0; i < convertedItems.Length; i++){
 				// This new instance is overwritten on the next line, so each slot ends up holding
@@ -294,7 +294,7 @@ namespace HutongGames.PlayMaker.Actions {
 			// An empty key list sends null Keys; the tooltip for title data says null asks for all
 			// keys.
 			if(Keys.Values.Length > 0) //Checks to see if filled with keys
-				keys = new List<string>(Keys.Values as string[]);
+				keys = new List<string>(Keys.Values.Cast<string>());
 			//Setup Request object
 			GetPublisherDataRequest request = new GetPublisherDataRequest {
 				//Optional Properties
@@ -415,7 +415,7 @@ namespace HutongGames.PlayMaker.Actions {
 			List<string> keys = null;
 			// An empty array sends null Keys, which the tooltip says returns every key.
 			if(Keys.Values.Length > 0) //Checks to see if filled with keys
-				keys = new List<string>(Keys.Values as string[]);
+				keys = new List<string>(Keys.Values.Cast<string>());
 			//Setup Request object
 			GetTitleDataRequest request = new GetTitleDataRequest {
 				//Optional Properties
@@ -487,7 +487,7 @@ namespace HutongGames.PlayMaker.Actions {
 			//Setup Keys array
 			List<string> keys = null;
 			if(Keys.Values.Length > 0) //Checks to see if filled with keys
-				keys = new List<string>(Keys.Values as string[]);
+				keys = new List<string>(Keys.Values.Cast<string>());
 			//Setup Request object
 			GetTitleDataRequest request = new GetTitleDataRequest {
 				//Optional Properties

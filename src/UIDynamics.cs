@@ -47,17 +47,21 @@ public class UIDynamics : MonoBehaviour
 			GameObject.Find("GLOBAL").GetComponent<AudioSource>().volume = 0.22f;
 		}
 
-		// Car index 3 keeps its body paint in material slot 5; every other car uses slot 0.
-		// ChooseCarColorButton_Click repeats this rule, so change both together.
-		if (GlobalControl.Instance.gameData.currentCarIndex == 3)
+		// Every car gets its saved body paint. Car index 3 keeps its body paint in material slot 5;
+		// every other car uses slot 0. ChooseCarColorButton_Click repeats this rule, so change
+		// both together.
+		for (int i = 0; i < carBodyPaintRenderersList.Count; i++)
 		{
-			// Renderer.materials returns per-instance copies, so the new texture affects only this
-			// car's renderer and not the shared material asset.
-			carBodyPaintRenderersList[GlobalControl.Instance.gameData.currentCarIndex].materials[5].mainTexture = GlobalControl.Instance.bodyPaintTexturesList[GlobalControl.Instance.gameData.carDataList[GlobalControl.Instance.gameData.currentCarIndex].bodyPaintTextureIndex];
-		}
-		else
-		{
-			carBodyPaintRenderersList[GlobalControl.Instance.gameData.currentCarIndex].materials[0].mainTexture = GlobalControl.Instance.bodyPaintTexturesList[GlobalControl.Instance.gameData.carDataList[GlobalControl.Instance.gameData.currentCarIndex].bodyPaintTextureIndex];
+			if (i == 3)
+			{
+				// Renderer.materials returns per-instance copies, so the new texture affects only
+				// this car's renderer and not the shared material asset.
+				carBodyPaintRenderersList[i].materials[5].mainTexture = GlobalControl.Instance.bodyPaintTexturesList[GlobalControl.Instance.gameData.carDataList[i].bodyPaintTextureIndex];
+			}
+			else
+			{
+				carBodyPaintRenderersList[i].materials[0].mainTexture = GlobalControl.Instance.bodyPaintTexturesList[GlobalControl.Instance.gameData.carDataList[i].bodyPaintTextureIndex];
+			}
 		}
 	}
 	void Update()

@@ -194,6 +194,10 @@ public class AdminCatalogActionTests
 		Assert.Equal(new[] { "drops" }, action.bundleResultsTable.Values);
 		Assert.Equal(new[] { "GC" }, action.BundleVirtualCurrency_Keys.Values);
 		Assert.Equal(new object[] { 10 }, action.BundleVirtualCurrency_Values.Values);
+
+		// A bundle that grants no currency has no currency map.
+		item.Bundle.BundledVirtualCurrencies = null;
+		Assert.Empty(Run(new PVUEActionsAdminGetBundlesFromCatalogItemsIndex { catalogs = Catalog(item), index = I(1) }).BundleVirtualCurrency_Values.Values);
 	}
 
 	[Fact]

@@ -121,7 +121,7 @@ public class AdminPlayerActionTests
 		Assert.Equal(new object[] { 12 }, action.Statistics_Values.Values);
 		Assert.Equal(1999, action.totalValueToDateInUSD.Value);
 		Assert.Equal(new[] { "USD" }, action.ValuesToDate_Keys.Values);
-		Assert.Equal(new object[] { 1999u }, action.ValuesToDate_Values.Values);
+		Assert.Equal(new object[] { 1999 }, action.ValuesToDate_Values.Values);
 		Assert.Equal(new[] { "vip" }, action.tags.Values);
 		Assert.Equal(new[] { "GC" }, action.VirtualCurrencyBalances_Keys.Values);
 		Assert.Equal(new object[] { 40 }, action.VirtualCurrencyBalances_Values.Values);
@@ -138,7 +138,7 @@ public class AdminPlayerActionTests
 		var wanted = Wrap<W.PlayerProfile>(profile);
 		var action = Run(new PVUEActionsAdminGetPlayerProfilePropertiesFromIndex { playerProfiles = A(Wrap<W.PlayerProfile>(new PlayerProfile()), wanted), index = I(1) });
 		Assert.Equal(("P1", "Ada", Day.AddDays(2).ToString()), (action.playerID.Value, action.displayName.Value, action.bannedUntil.Value));
-		Assert.Equal(new object[] { 1999u }, action.ValuesToDate_Values.Values);
+		Assert.Equal(new object[] { 1999 }, action.ValuesToDate_Values.Values);
 		Assert.Equal(new object[] { 40 }, action.VirtualCurrencyBalances_Values.Values);
 		Assert.Same(profile.PlayerStatistics[0], Unwrap<PlayerStatistic>(Assert.Single(action.playerStatistics.Values)));
 		Assert.Same(wanted, action.storePlayerProfile.Value);

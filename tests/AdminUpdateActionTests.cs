@@ -37,6 +37,14 @@ public class AdminUpdateActionTests
 		Assert.Equal(("b1", 6, 2, "-x", "srv", "two"), (action.theBuildID.Value, action.theMaxGamesPerHost.Value, action.theMinFreeGameSlots.Value, action.theCommandLineTemplate.Value, action.theExecutablePath.Value, action.theComment.Value));
 		Assert.Equal((stamp.ToString(), "T1", "Available"), (action.theTimeStamp.Value, action.titleID.Value, action.gameBuildStatus.Value));
 		Assert.Equal(Region.EUWest, Unwrap<Region>(Assert.Single(action.theActiveRegions.Values)));
+
+		// The timestamp is optional: left empty, none is sent.
+		action.timeStamp = S("");
+		Run(action, "Admin/ModifyServerBuild", (ModifyServerBuildRequest r) =>
+		{
+			Assert.Null(r.Timestamp);
+			return new ModifyServerBuildResult { ActiveRegions = new List<Region>(), Status = "Available" };
+		});
 	}
 
 	[Fact]

@@ -121,6 +121,21 @@ public class ClientActionTests
 		Assert.Same(characterInventory, Unwrap<CharacterInventory>(Assert.Single(action.characterInventories.Values)));
 		Assert.Equal(new object[] { "3" }, action.TitleData_Values.Values);
 		Assert.Same(statistic, Unwrap<StatisticValue>(Assert.Single(action.playerStatistics.Values)));
+
+		// Sections switched off come back absent: their arrays empty, no ban state read as not
+		// banned, and without account info the account variables keep their values.
+		action.getInventory = action.getVirtualCurrency = action.getUserData = action.getReadOnlyData = false;
+		Run(action, "Client/GetPlayerCombinedInfo", (GetPlayerCombinedInfoRequest r) => new GetPlayerCombinedInfoResult { InfoResultPayload = new InfoResultPayload { AccountInfo = new AccountInfo { TitleInfo = new TitleInfo { Origination = "Android" } } } });
+		Assert.False(action.titleInfoIsBanned.Value);
+		Assert.Empty(action.inventory.Values);
+		Assert.Empty(action.VirtualCurrencyRecharge_Values.Values);
+		Assert.Empty(action.UserData_Values.Values);
+		Assert.Empty(action.UserReadOnlyData_Values.Values);
+		Assert.Empty(action.characterList.Values);
+		Assert.Empty(action.playerStatistics.Values);
+		action.getAccountInfo = false;
+		Run(action, "Client/GetPlayerCombinedInfo", (GetPlayerCombinedInfoRequest r) => new GetPlayerCombinedInfoResult { InfoResultPayload = new InfoResultPayload() });
+		Assert.Equal("Android", action.titleInfoOrigination.Value);
 	}
 
 	[Fact]

@@ -78,6 +78,7 @@ public class GarageTests
 	{
 		GameData gameData = GarageScene.NewGameData();
 		gameData.carDataList[3].bodyPaintTextureIndex = 2;
+		gameData.carDataList[2].bodyPaintTextureIndex = 1;
 		UIDynamics ui = Garage(gameData, currentCarIndex: 3);
 		Texture[] paints = GlobalControl.Instance.bodyPaintTexturesList.ToArray();
 		Assert.Same(paints[2], ui.carBodyPaintRenderersList[3].materials[5].mainTexture);
@@ -88,6 +89,7 @@ public class GarageTests
 		Assert.Equal(1, Data.carDataList[3].bodyPaintTextureIndex);
 
 		Click(ui.PreviousCarButton_Click);
+		Assert.Same(paints[1], ui.carBodyPaintRenderersList[2].materials[0].mainTexture);
 		Click(() => ui.ChooseCarColorButton_Click(0));
 		Assert.Same(paints[0], ui.carBodyPaintRenderersList[2].materials[0].mainTexture);
 	}

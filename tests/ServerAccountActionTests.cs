@@ -231,6 +231,10 @@ public class ServerAccountActionTests
 		Assert.Equal(new object[] { 7 }, action.VirtualCurrency_Values.Values);
 		Assert.Equal(new[] { "GC" }, action.VirtualCurrencyRecharge_Keys.Values);
 		Assert.Same(recharge, Unwrap<VirtualCurrencyRechargeTime>(Assert.Single(action.VirtualCurrencyRecharge_Values.Values)));
+
+		// A title with no recharging currencies gets no recharge map.
+		Run(action, "Server/GetCharacterInventory", (GetCharacterInventoryRequest r) => new GetCharacterInventoryResult { Inventory = new List<ItemInstance>(), VirtualCurrency = new Dictionary<string, int>() });
+		Assert.Empty(action.VirtualCurrencyRecharge_Values.Values);
 	}
 
 	[Fact]

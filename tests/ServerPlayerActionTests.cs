@@ -143,7 +143,7 @@ public class ServerPlayerActionTests
 		Assert.Equal(new[] { "laps" }, action.Statistics_Keys.Values);
 		Assert.Equal(new object[] { 12 }, action.Statistics_Values.Values);
 		Assert.Equal(499, action.totalValueToDateInUSD.Value);
-		Assert.Equal(new object[] { 499u }, action.ValuesToDate_Values.Values);
+		Assert.Equal(new object[] { 499 }, action.ValuesToDate_Values.Values);
 		Assert.Equal(new[] { "vip" }, action.tags.Values);
 		Assert.Equal(new object[] { 40 }, action.VirtualCurrencyBalances_Values.Values);
 		Assert.Same(profile.AdCampaignAttributions[0], Unwrap<AdCampaignAttribution>(Assert.Single(action.adCampaignAttributions.Values)));
@@ -160,7 +160,7 @@ public class ServerPlayerActionTests
 		var action = Run(new PVUEActionsServerGetPlayerProfilePropertiesFromIndex { playerProfiles = A(Wrap<W.PlayerProfile>(new PlayerProfile()), wanted), index = I(1) });
 		Assert.Equal(("P1", "Ada", Day.AddDays(2).ToString()), (action.playerID.Value, action.displayName.Value, action.bannedUntil.Value));
 		Assert.Equal(new object[] { 12 }, action.Statistics_Values.Values);
-		Assert.Equal(new object[] { 499u }, action.ValuesToDate_Values.Values);
+		Assert.Equal(new object[] { 499 }, action.ValuesToDate_Values.Values);
 		Assert.Same(profile.LinkedAccounts[0], Unwrap<PlayerLinkedAccount>(Assert.Single(action.linkedAccounts.Values)));
 		Assert.Same(wanted, action.storePlayerProfile.Value);
 	}
@@ -258,7 +258,7 @@ public class ServerPlayerActionTests
 			Assert.Equal(new[] { "S1" }, r.SteamStringIDs);
 			return new GetPlayFabIDsFromSteamIDsResult { Data = new List<SteamPlayFabIdPair> { pair } };
 		});
-		Assert.Same(pair, Assert.Single(action.data.Values));
+		Assert.Same(pair, Unwrap<SteamPlayFabIdPair>(Assert.Single(action.data.Values)));
 	}
 
 	[Fact]
@@ -297,6 +297,10 @@ public class ServerPlayerActionTests
 		Assert.Equal(("Ada", "Android", Day.AddDays(3).ToString(), true), (action.titleInfoDisplayName.Value, action.titleInfoOrigination.Value, action.titleInfoLastLogin.Value, action.titleInfoIsBanned.Value));
 		Assert.Equal(("G1", "ada@example.org", "f", "tr"), (action.googleInfoID.Value, action.googleInfoEmail.Value, action.googleInfoGender.Value, action.googleInfoLocale.Value));
 		Assert.Null(action.steamInfoID.Value);
+
+		// A response with no ban state reads as not banned.
+		Run(action, "Server/GetUserAccountInfo", (GetUserAccountInfoRequest r) => new GetUserAccountInfoResult { UserInfo = new UserInfo { TitleInfo = new TitleInfo { Origination = "Android" } } });
+		Assert.False(action.titleInfoIsBanned.Value);
 	}
 
 	[Fact]

@@ -39,7 +39,9 @@ namespace HutongGames.PlayMaker
 
 	public class FsmArray
 	{
-		public object[] Values { get; set; } = new object[0];
+		object[] values = new object[0];
+		/// <summary>The values, held as a plain object array whatever array is assigned, as the host holds them.</summary>
+		public object[] Values { get { return values; } set { values = value == null ? null : new System.Collections.Generic.List<object>(value).ToArray(); } }
 		public int Length => Values.Length;
 	}
 
