@@ -76,7 +76,7 @@ namespace HutongGames.PlayMaker.Actions
 					// give GO=50 and RM=199.
 					dict.Add (keyList [x], Convert.ToUInt32(valueList [x]));
 				}
-				storeItem.VirtualCurrencyPrices = dict as Dictionary<string, uint>;
+				storeItem.VirtualCurrencyPrices = dict;
 			}
 
 			if (RealCurrency_Keys.Length > 0 && RealCurrency_Values.Values.Length > 0) {
@@ -90,7 +90,7 @@ namespace HutongGames.PlayMaker.Actions
 				for (int x = 0; x < keyList.Count; x++) {
 					dict.Add (keyList [x], Convert.ToUInt32(valueList [x]));
 				}
-				storeItem.RealCurrencyPrices = dict as Dictionary<string, uint>;
+				storeItem.RealCurrencyPrices = dict;
 			}
 
 			// The store item array is copied, extended by one wrapper asset and reassigned as a

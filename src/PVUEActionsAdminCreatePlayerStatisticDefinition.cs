@@ -58,7 +58,7 @@ namespace HutongGames.PlayMaker.Actions
 				WeltaLin.AdminModels.PlayerStatisticDefinition statisticDefinitionPointer = ScriptableObject.CreateInstance<WeltaLin.AdminModels.PlayerStatisticDefinition>();
 				statisticDefinitionPointer.playerStatisticDefinition = result.Statistic;
 				// Response Properties
-				statisticDefinition.Value = statisticDefinitionPointer as Object;
+				statisticDefinition.Value = statisticDefinitionPointer;
 					
 				if (log) { Debug.Log("PVUELog - Creating Player Statistic Definition was successful!"); }
 				// Finish only follows a successful call; an error leaves the state running until

@@ -49,7 +49,7 @@ namespace HutongGames.PlayMaker.Actions
 				}
 				// Assigning replaces the whole array, dropping any definitions from an earlier
 				// run.
-				statisticDefinitions.Values = tempStatisticDefinitions as Object[];
+				statisticDefinitions.Values = tempStatisticDefinitions;
 					
 				if (log) { Debug.Log("PVUELog - Getting Player Definitions was successful!"); }
 				Finish();

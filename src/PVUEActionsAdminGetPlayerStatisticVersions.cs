@@ -54,7 +54,7 @@ namespace HutongGames.PlayMaker.Actions
 					tempPlayerStatistics[i].playerStatisticVersion = result.StatisticVersions[i];
 				}
 				// The array is replaced each run, not merged with earlier results.
-				playerStatistics.Values = tempPlayerStatistics as Object[];
+				playerStatistics.Values = tempPlayerStatistics;
 					
 				if (log) { Debug.Log("PVUELog - Getting Player Statistic Versions was successful!"); }
 				Finish();

@@ -54,10 +54,10 @@ namespace HutongGames.PlayMaker.Actions
 			request.SegmentId = segmentID.Value;
 			// Convert.ToUInt32 throws OverflowException for a negative value, so -1 stops OnEnter
 			// before any request is made and neither Finish nor the error event runs.
-			request.SecondsToLive = (uint)System.Convert.ToUInt32(secondsToLive.Value);
+			request.SecondsToLive = System.Convert.ToUInt32(secondsToLive.Value);
 			// Same rule as above: a negative batch size throws here instead of reaching the
 			// service.
-			request.MaxBatchSize = (uint)System.Convert.ToUInt32(maxBatchSize.Value);
+			request.MaxBatchSize = System.Convert.ToUInt32(maxBatchSize.Value);
 			request.ContinuationToken = continuationToken.Value;
 			
 			// Make the actual PlayFab API call.
