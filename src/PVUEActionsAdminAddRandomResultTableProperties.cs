@@ -49,9 +49,7 @@ namespace HutongGames.PlayMaker.Actions
             PlayFab.AdminModels.ResultTableNode[] tableNodes = new PlayFab.AdminModels.ResultTableNode[tempNodes.Length];
             for (int i = 0; i < tableNodes.Length; i++)
             {
-                // This new node is overwritten on the next line. Each slot ends up holding the
-                // wrapper's inner node itself, not a copy.
-                tableNodes[i] = new PlayFab.AdminModels.ResultTableNode();
+                // Each slot holds the wrapper's inner node itself, not a copy.
                 tableNodes[i] = tempNodes[i].resultTableNode;
             }
             // Node order follows the inspector array. An empty nodes array yields a table with an

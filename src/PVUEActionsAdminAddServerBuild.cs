@@ -98,7 +98,6 @@ namespace HutongGames.PlayMaker.Actions
 
 			for (int i = 0; i < aRegions.Length; i++)
 			{
-				aRegions[i] = PlayFab.AdminModels.Region.USCentral;
 				aRegions[i] = regions[i].region;
 			}
 

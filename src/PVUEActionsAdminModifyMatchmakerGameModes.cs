@@ -49,9 +49,6 @@ namespace HutongGames.PlayMaker.Actions
             // Iterate through gamemoesToConvert array and pass into requestGamemodes List
             for (int i = 0; i < theGamemodesToConvert.Length; i++)
             {
-                // This new object is discarded at once because the next line overwrites it; each
-                // request entry is the mode held by the matching wrapper.
-                theGamemodesToConvert[i] = new PlayFab.AdminModels.GameModeInfo();
                 // The gameModes array must hold WeltaLin GameModeInfo objects. Otherwise the cast
                 // throws before any request is sent.
                 theGamemodesToConvert[i] = gameModesToConvert[i].gameModeInfo;

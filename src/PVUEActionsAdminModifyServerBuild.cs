@@ -105,9 +105,6 @@ namespace HutongGames.PlayMaker.Actions
             for (int i = 0; i < theRegionsToConvert.Length; i++)
             {
 
-                // This placeholder value is always overwritten on the next line; each slot ends up
-                // holding the region carried by the matching wrapper object.
-                theRegionsToConvert[i] = PlayFab.AdminModels.Region.USCentral;
                 // activeRegions must hold WeltaLin Region objects. Any other element type makes
                 // the cast above throw, and an empty slot here throws before any request is sent.
                 theRegionsToConvert[i] = regionsToConvert[i].region;

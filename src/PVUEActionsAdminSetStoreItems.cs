@@ -52,9 +52,6 @@ namespace HutongGames.PlayMaker.Actions
             PlayFab.AdminModels.StoreItem[] d2 = new PlayFab.AdminModels.StoreItem[d1.Length];
             for (int i = 0; i < d2.Length; i++)
             {
-                // This new object is overwritten on the next line, so each slot ends up holding
-                // the wrapper's own storeItem reference.
-                d2[i] = new PlayFab.AdminModels.StoreItem();
                 d2[i] = d1[i].storeItem;
             }
 

@@ -50,8 +50,6 @@ namespace HutongGames.PlayMaker.Actions
             PlayFab.AdminModels.CatalogItem[] d2 = new PlayFab.AdminModels.CatalogItem[d1.Length];
             for (int i = 0; i < d2.Length; i++)
             {
-                // This fresh object is replaced right away by the wrapper's catalogItem reference.
-                d2[i] = new PlayFab.AdminModels.CatalogItem();
                 d2[i] = d1[i].catalogItem;
             }
 

@@ -49,9 +49,6 @@ namespace HutongGames.PlayMaker.Actions
             PlayFab.AdminModels.RandomResultTable[] d2 = new PlayFab.AdminModels.RandomResultTable[d1.Length];
             for (int i = 0; i < d2.Length; i++)
             {
-                // The new table is discarded; the slot ends up referencing the wrapper's own
-                // randomResultTable.
-                d2[i] = new PlayFab.AdminModels.RandomResultTable();
                 d2[i] = d1[i].randomResultTable;
             }
 

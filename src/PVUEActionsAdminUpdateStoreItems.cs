@@ -54,8 +54,6 @@ namespace HutongGames.PlayMaker.Actions
             PlayFab.AdminModels.StoreItem[] d2 = new PlayFab.AdminModels.StoreItem[d1.Length];
             for (int i = 0; i < d2.Length; i++)
             {
-                // Overwritten on the next line by the wrapper's storeItem reference.
-                d2[i] = new PlayFab.AdminModels.StoreItem();
                 d2[i] = d1[i].storeItem;
             }
 
