@@ -186,9 +186,9 @@ namespace HutongGames.PlayMaker.Actions
             List<CatalogItem> temp = new List<CatalogItem>(catalogItems.Values.Cast<CatalogItem>());
             // The item is wrapped in a ScriptableObject so it can live in the object array
             // declared with the CatalogItem type.
-            CatalogItem item2 = ScriptableObject.CreateInstance<CatalogItem>();
-            item2.catalogItem = item;
-            temp.Add(item2);
+            CatalogItem wrapper = ScriptableObject.CreateInstance<CatalogItem>();
+            wrapper.catalogItem = item;
+            temp.Add(wrapper);
             catalogItems.Values = temp.ToArray();
 
             Finish();

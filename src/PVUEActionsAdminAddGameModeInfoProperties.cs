@@ -50,9 +50,9 @@ namespace HutongGames.PlayMaker.Actions
             // Existing entries are kept and the new one goes at the end, so running the action
             // twice with the same values produces two identical modes.
             List<GameModeInfo> temp = new List<GameModeInfo>(gameModes.Values.Cast<GameModeInfo>());
-            GameModeInfo item2 = ScriptableObject.CreateInstance<GameModeInfo>();
-            item2.gameModeInfo = gameMode;
-            temp.Add(item2);
+            GameModeInfo wrapper = ScriptableObject.CreateInstance<GameModeInfo>();
+            wrapper.gameModeInfo = gameMode;
+            temp.Add(wrapper);
             gameModes.Values = temp.ToArray();
 
             Finish();

@@ -60,9 +60,9 @@ namespace HutongGames.PlayMaker.Actions
             // Earlier tables stay, and the new one is added last, even when it reuses an existing
             // table id.
             List<RandomResultTable> temp = new List<RandomResultTable>(randomResultTables.Values.Cast<RandomResultTable>());
-            RandomResultTable item2 = ScriptableObject.CreateInstance<RandomResultTable>();
-            item2.randomResultTable = randomResultTable;
-            temp.Add(item2);
+            RandomResultTable wrapper = ScriptableObject.CreateInstance<RandomResultTable>();
+            wrapper.randomResultTable = randomResultTable;
+            temp.Add(wrapper);
             randomResultTables.Values = temp.ToArray();
 
             Finish();

@@ -54,8 +54,8 @@ namespace HutongGames.PlayMaker.Actions
 			// Goes through the enum's name so the FsmEnum value becomes the PlayFab
 			// ResultTableNodeType; a name that is not a member of that type makes Enum.Parse
 			// throw.
-			var res = (PlayFab.AdminModels.ResultTableNodeType)Enum.Parse (resultItemType.Value.GetType(), resultItemType.Value.ToString());
-			resultTableNodeClass.ResultItemType = res;
+			var nodeType = (PlayFab.AdminModels.ResultTableNodeType)Enum.Parse (resultItemType.Value.GetType(), resultItemType.Value.ToString());
+			resultTableNodeClass.ResultItemType = nodeType;
 
 			resultTableNodeClass.ResultItem = resultItem.Value;
 			resultTableNodeClass.Weight = weight.Value;

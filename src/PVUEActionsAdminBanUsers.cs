@@ -48,13 +48,13 @@ namespace HutongGames.PlayMaker.Actions {
                 convertValuesToBanReq[i] = ban[i].banRequest;
             }
 
-            BanUsersRequest BanRequest = new BanUsersRequest {
+            BanUsersRequest request = new BanUsersRequest {
                 Bans = new List<PlayFab.AdminModels.BanRequest>(convertValuesToBanReq)
             };
 
             // The call is asynchronous. The action stays active until a callback runs, and only
             // success calls Finish.
-            PlayFabAdminAPI.BanUsers(BanRequest, result =>
+            PlayFabAdminAPI.BanUsers(request, result =>
             {
                 // Each returned ban gets a new BanInfo ScriptableObject so the FsmArray can hold
                 // it; an empty result gives an empty array.

@@ -147,16 +147,16 @@ namespace HutongGames.PlayMaker.Actions
             
             // Each item becomes a new ScriptableObject wrapper so the array variable can hold it
             // as an object; a fresh set is made on every entry into the state.
-            var adCampaingAttributionsArray = new AdCampaignAttribution[playerProfileResult.AdCampaignAttributions.Count];
+            var adCampaignAttributionsArray = new AdCampaignAttribution[playerProfileResult.AdCampaignAttributions.Count];
 
             for (var i = 0; i < playerProfileResult.AdCampaignAttributions.Count; i++)
             {
-                adCampaingAttributionsArray[i] = ScriptableObject.CreateInstance<AdCampaignAttribution>();
-                adCampaingAttributionsArray[i].adCampaignAttribution = playerProfileResult.AdCampaignAttributions[i];
+                adCampaignAttributionsArray[i] = ScriptableObject.CreateInstance<AdCampaignAttribution>();
+                adCampaignAttributionsArray[i].adCampaignAttribution = playerProfileResult.AdCampaignAttributions[i];
             }
 
             // An empty source list gives an empty array, not null.
-            adCampaignAttributions.Values = adCampaingAttributionsArray;
+            adCampaignAttributions.Values = adCampaignAttributionsArray;
 
             var pushNotificationRegistrationsArray = new PushNotificationRegistration[playerProfileResult.PushNotificationRegistrations.Count];
 

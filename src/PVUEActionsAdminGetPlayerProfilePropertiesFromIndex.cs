@@ -151,15 +151,15 @@ namespace HutongGames.PlayMaker.Actions
 
             // Each list item gets its own new ScriptableObject wrapper, made again every time the
             // state is entered.
-            var adCampaingAttributionsArray = new AdCampaignAttribution[playerProfileResult.AdCampaignAttributions.Count];
+            var adCampaignAttributionsArray = new AdCampaignAttribution[playerProfileResult.AdCampaignAttributions.Count];
 
             for (var i = 0; i < playerProfileResult.AdCampaignAttributions.Count; i++)
             {
-                adCampaingAttributionsArray[i] = ScriptableObject.CreateInstance<AdCampaignAttribution>();
-                adCampaingAttributionsArray[i].adCampaignAttribution = playerProfileResult.AdCampaignAttributions[i];
+                adCampaignAttributionsArray[i] = ScriptableObject.CreateInstance<AdCampaignAttribution>();
+                adCampaignAttributionsArray[i].adCampaignAttribution = playerProfileResult.AdCampaignAttributions[i];
             }
 
-            adCampaignAttributions.Values = adCampaingAttributionsArray;
+            adCampaignAttributions.Values = adCampaignAttributionsArray;
 
             var pushNotificationRegistrationsArray = new PushNotificationRegistration[playerProfileResult.PushNotificationRegistrations.Count];
 

@@ -40,16 +40,16 @@ namespace HutongGames.PlayMaker.Actions
 
 			{
 				//ResponseProperties
-				WeltaLin.AdminModels.GetServerBuildInfoResult[] gets = new WeltaLin.AdminModels.GetServerBuildInfoResult[result.Builds.Count];
+				WeltaLin.AdminModels.GetServerBuildInfoResult[] buildInfos = new WeltaLin.AdminModels.GetServerBuildInfoResult[result.Builds.Count];
 
 				for (int i = 0; i < result.Builds.Count; i++)
 				{
-					gets[i] = ScriptableObject.CreateInstance<WeltaLin.AdminModels.GetServerBuildInfoResult>();
-					gets[i].getServerBuildInfoResult = result.Builds[i];
+					buildInfos[i] = ScriptableObject.CreateInstance<WeltaLin.AdminModels.GetServerBuildInfoResult>();
+					buildInfos[i].getServerBuildInfoResult = result.Builds[i];
 				}
 
 				// builds is replaced as a whole on success, and left as it was on failure.
-				builds.Values = gets;
+				builds.Values = buildInfos;
 
 				if (log) { Debug.Log("PVUELog - Listing Server Builds was successful!"); }
 

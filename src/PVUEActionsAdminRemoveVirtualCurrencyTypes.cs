@@ -32,26 +32,26 @@ namespace HutongGames.PlayMaker.Actions
         public override void OnEnter()
         {
             //set the customized vc data to Playfab's model
-            WeltaLin.AdminModels.VirtualCurrencyData[] d1 = virtualCurrencyDatas.Values.Cast<WeltaLin.AdminModels.VirtualCurrencyData>().ToArray();
+            WeltaLin.AdminModels.VirtualCurrencyData[] currencyWrappers = virtualCurrencyDatas.Values.Cast<WeltaLin.AdminModels.VirtualCurrencyData>().ToArray();
             // The copy has the same length as the input; an empty array sends an empty list.
-            PlayFab.AdminModels.VirtualCurrencyData[] d2 = new PlayFab.AdminModels.VirtualCurrencyData[d1.Length];
-            for (int i = 0; i < d2.Length; i++)
+            PlayFab.AdminModels.VirtualCurrencyData[] currencies = new PlayFab.AdminModels.VirtualCurrencyData[currencyWrappers.Length];
+            for (int i = 0; i < currencies.Length; i++)
             {
                 // Only these five fields are copied from each wrapped entry; anything else on the
                 // wrapper is not sent.
-                d2[i] = new PlayFab.AdminModels.VirtualCurrencyData();
-                d2[i].CurrencyCode = d1[i].virtualCurrencyData.CurrencyCode;
-                d2[i].DisplayName = d1[i].virtualCurrencyData.DisplayName;
-                d2[i].InitialDeposit = d1[i].virtualCurrencyData.InitialDeposit;
-                d2[i].RechargeRate = d1[i].virtualCurrencyData.RechargeRate;
-                d2[i].RechargeMax = d1[i].virtualCurrencyData.RechargeMax;
+                currencies[i] = new PlayFab.AdminModels.VirtualCurrencyData();
+                currencies[i].CurrencyCode = currencyWrappers[i].virtualCurrencyData.CurrencyCode;
+                currencies[i].DisplayName = currencyWrappers[i].virtualCurrencyData.DisplayName;
+                currencies[i].InitialDeposit = currencyWrappers[i].virtualCurrencyData.InitialDeposit;
+                currencies[i].RechargeRate = currencyWrappers[i].virtualCurrencyData.RechargeRate;
+                currencies[i].RechargeMax = currencyWrappers[i].virtualCurrencyData.RechargeMax;
             }
 
             // The list is built from the copy, so later edits to the FsmArray do not change a
             // request already sent.
             PlayFab.AdminModels.RemoveVirtualCurrencyTypesRequest request = new PlayFab.AdminModels.RemoveVirtualCurrencyTypesRequest
             {
-                VirtualCurrencies = new System.Collections.Generic.List<PlayFab.AdminModels.VirtualCurrencyData>(d2)
+                VirtualCurrencies = new System.Collections.Generic.List<PlayFab.AdminModels.VirtualCurrencyData>(currencies)
             };
             PlayFab.PlayFabAdminAPI.RemoveVirtualCurrencyTypes(request,
               (PlayFab.AdminModels.BlankResult result) =>

@@ -40,16 +40,16 @@ namespace HutongGames.PlayMaker.Actions
             {
                 // Each returned ban is wrapped in a new ScriptableObject so PlayMaker can store it
                 // in an object array. An empty result leaves banData as a zero-length array.
-                WeltaLin.AdminModels.BanInfo[] oTempData = new WeltaLin.AdminModels.BanInfo[result.BanData.Count];
+                WeltaLin.AdminModels.BanInfo[] bansInfo = new WeltaLin.AdminModels.BanInfo[result.BanData.Count];
 
                 for (int i = 0; i < result.BanData.Count; i++)
                 {
                     // CreateInstance runs on every call, and nothing here destroys earlier
                     // wrappers.
-                    oTempData[i] = ScriptableObject.CreateInstance<WeltaLin.AdminModels.BanInfo>();
-                    oTempData[i].banInfo = result.BanData[i];
+                    bansInfo[i] = ScriptableObject.CreateInstance<WeltaLin.AdminModels.BanInfo>();
+                    bansInfo[i].banInfo = result.BanData[i];
                 }
-                banData.Values = oTempData;
+                banData.Values = bansInfo;
 
                 if (log)
                     Debug.Log("PVUELog - Revoking All Bans For User was successful! (Admin)");

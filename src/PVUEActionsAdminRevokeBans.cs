@@ -49,14 +49,14 @@ namespace HutongGames.PlayMaker.Actions
             {
                 // The response is wrapped exactly as in the other ban actions: one
                 // ScriptableObject per ban, replacing banData entirely.
-                WeltaLin.AdminModels.BanInfo[] oTempData = new WeltaLin.AdminModels.BanInfo[result.BanData.Count];
+                WeltaLin.AdminModels.BanInfo[] bansInfo = new WeltaLin.AdminModels.BanInfo[result.BanData.Count];
 
                 for (int i = 0; i < result.BanData.Count; i++)
                 {
-                    oTempData[i] = ScriptableObject.CreateInstance<WeltaLin.AdminModels.BanInfo>();
-                    oTempData[i].banInfo = result.BanData[i];
+                    bansInfo[i] = ScriptableObject.CreateInstance<WeltaLin.AdminModels.BanInfo>();
+                    bansInfo[i].banInfo = result.BanData[i];
                 }
-                banData.Values = oTempData;
+                banData.Values = bansInfo;
 
                 if (log)
                     Debug.Log("PVUELog - Revoking Bans was successful! (Admin)");

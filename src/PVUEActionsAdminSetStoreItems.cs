@@ -47,19 +47,19 @@ namespace HutongGames.PlayMaker.Actions
         public override void OnEnter()
         {
             //set the customized store data to Playfab's model
-            WeltaLin.AdminModels.StoreItem[] d1 = store.Values.Cast<WeltaLin.AdminModels.StoreItem>().ToArray();
+            WeltaLin.AdminModels.StoreItem[] storeWrappers = store.Values.Cast<WeltaLin.AdminModels.StoreItem>().ToArray();
             // Same length as the input; an empty array sends an empty store list.
-            PlayFab.AdminModels.StoreItem[] d2 = new PlayFab.AdminModels.StoreItem[d1.Length];
-            for (int i = 0; i < d2.Length; i++)
+            PlayFab.AdminModels.StoreItem[] storeItems = new PlayFab.AdminModels.StoreItem[storeWrappers.Length];
+            for (int i = 0; i < storeItems.Length; i++)
             {
-                d2[i] = d1[i].storeItem;
+                storeItems[i] = storeWrappers[i].storeItem;
             }
 
             PlayFab.AdminModels.UpdateStoreItemsRequest request = new PlayFab.AdminModels.UpdateStoreItemsRequest
             {
                 StoreId = storeID.Value,
                 CatalogVersion = CatalogVersion.Value,
-                Store = new List<PlayFab.AdminModels.StoreItem>(d2)
+                Store = new List<PlayFab.AdminModels.StoreItem>(storeItems)
             };
 
             // On error only errorEvent fires, so a transition for it is needed to leave the state.

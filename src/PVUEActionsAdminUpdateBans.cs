@@ -55,14 +55,14 @@ namespace HutongGames.PlayMaker.Actions
 
                 // The response wrapping matches the revoke actions, so banData always reflects
                 // what the service returned, not what was requested.
-                WeltaLin.AdminModels.BanInfo[] oTempData = new WeltaLin.AdminModels.BanInfo[result.BanData.Count];
+                WeltaLin.AdminModels.BanInfo[] bansInfo = new WeltaLin.AdminModels.BanInfo[result.BanData.Count];
 
                 for (int i = 0; i < result.BanData.Count; i++)
                 {
-                    oTempData[i] = ScriptableObject.CreateInstance<WeltaLin.AdminModels.BanInfo>();
-                    oTempData[i].banInfo = result.BanData[i];
+                    bansInfo[i] = ScriptableObject.CreateInstance<WeltaLin.AdminModels.BanInfo>();
+                    bansInfo[i].banInfo = result.BanData[i];
                 }
-                banData.Values = oTempData;
+                banData.Values = bansInfo;
 
                 if (log)
                     Debug.Log("PVUELog - Updating Bans was successful! (Admin)");

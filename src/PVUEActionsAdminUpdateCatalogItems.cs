@@ -45,18 +45,18 @@ namespace HutongGames.PlayMaker.Actions
         public override void OnEnter()
         {
             //set the customized catalog data to Playfab's model
-            WeltaLin.AdminModels.CatalogItem[] d1 = catalog.Values.Cast<WeltaLin.AdminModels.CatalogItem>().ToArray();
+            WeltaLin.AdminModels.CatalogItem[] catalogWrappers = catalog.Values.Cast<WeltaLin.AdminModels.CatalogItem>().ToArray();
             // The copy matches the input's length; an empty array sends no items.
-            PlayFab.AdminModels.CatalogItem[] d2 = new PlayFab.AdminModels.CatalogItem[d1.Length];
-            for (int i = 0; i < d2.Length; i++)
+            PlayFab.AdminModels.CatalogItem[] catalogItems = new PlayFab.AdminModels.CatalogItem[catalogWrappers.Length];
+            for (int i = 0; i < catalogItems.Length; i++)
             {
-                d2[i] = d1[i].catalogItem;
+                catalogItems[i] = catalogWrappers[i].catalogItem;
             }
 
             PlayFab.AdminModels.UpdateCatalogItemsRequest request = new PlayFab.AdminModels.UpdateCatalogItemsRequest
             {
                 CatalogVersion = catalogVersion.Value,
-                Catalog = new List<PlayFab.AdminModels.CatalogItem>(d2),
+                Catalog = new List<PlayFab.AdminModels.CatalogItem>(catalogItems),
             };
             // Failure fires errorEvent without Finish, so the designer must route that event.
             PlayFab.PlayFabAdminAPI.UpdateCatalogItems(request,

@@ -44,19 +44,19 @@ namespace HutongGames.PlayMaker.Actions
         public override void OnEnter()
         {
             //set the customized table data to Playfab's model
-            WeltaLin.AdminModels.RandomResultTable[] d1 = tables.Values.Cast<WeltaLin.AdminModels.RandomResultTable>().ToArray();
+            WeltaLin.AdminModels.RandomResultTable[] tableWrappers = tables.Values.Cast<WeltaLin.AdminModels.RandomResultTable>().ToArray();
             // Same length as the input; an empty array sends an empty table list.
-            PlayFab.AdminModels.RandomResultTable[] d2 = new PlayFab.AdminModels.RandomResultTable[d1.Length];
-            for (int i = 0; i < d2.Length; i++)
+            PlayFab.AdminModels.RandomResultTable[] randomResultTables = new PlayFab.AdminModels.RandomResultTable[tableWrappers.Length];
+            for (int i = 0; i < randomResultTables.Length; i++)
             {
-                d2[i] = d1[i].randomResultTable;
+                randomResultTables[i] = tableWrappers[i].randomResultTable;
             }
 
             // The list is a new list built from the copied array, not the FsmArray itself.
             PlayFab.AdminModels.UpdateRandomResultTablesRequest request = new PlayFab.AdminModels.UpdateRandomResultTablesRequest
             {
                 CatalogVersion = catalogVersion.Value,
-                Tables = new List<PlayFab.AdminModels.RandomResultTable>(d2),
+                Tables = new List<PlayFab.AdminModels.RandomResultTable>(randomResultTables),
             };
             // On failure only errorEvent fires, so it needs a transition out of the state.
             PlayFab.PlayFabAdminAPI.UpdateRandomResultTables(request,
