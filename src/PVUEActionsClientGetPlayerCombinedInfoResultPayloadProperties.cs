@@ -174,22 +174,19 @@ namespace HutongGames.PlayMaker.Actions
 			// tooltips describe as returning all keys; one key or more narrows the result to those
 			// keys.
 			List<string> tUserDataKeys = null;
-			// The cast to object[] assumes the variable holds an object array; a value of any
-			// other array type throws here before any request is sent.
-			if(((object[])userDataKeys.Values).Length > 0)
+			if(userDataKeys.Values.Length > 0)
 			{
 				// Cast<string> throws if an element is not a string, so the array variable must be
 				// of string type.
-				tUserDataKeys = new List<string>(((object[])userDataKeys.Values).Cast<string>());
+				tUserDataKeys = new List<string>(userDataKeys.Values.Cast<string>());
 			}
 
 			List<string> tReadOnlyDataKeys = null;
-			if(((object[])readOnlyDataKeys.Values).Length > 0)
+			if(readOnlyDataKeys.Values.Length > 0)
 			{
-				tReadOnlyDataKeys = new List<string>(((object[])readOnlyDataKeys.Values).Cast<string>());
+				tReadOnlyDataKeys = new List<string>(readOnlyDataKeys.Values.Cast<string>());
 			}
 
-			PlayFab.ClientModels.GetPlayerCombinedInfoRequest request1 = new PlayFab.ClientModels.GetPlayerCombinedInfoRequest();
 			PlayFab.ClientModels.GetPlayerCombinedInfoRequestParams request2 = new PlayFab.ClientModels.GetPlayerCombinedInfoRequestParams ();
 			
 			request2.GetUserAccountInfo = getAccountInfo;
@@ -205,9 +202,7 @@ namespace HutongGames.PlayMaker.Actions
 			request2.GetTitleData = true;
 			request2.GetPlayerStatistics = true;
 			
-			// This replaces the request created above, so only the PlayFabId and parameters set
-			// here reach the call.
-			request1 = new PlayFab.ClientModels.GetPlayerCombinedInfoRequest
+			PlayFab.ClientModels.GetPlayerCombinedInfoRequest request1 = new PlayFab.ClientModels.GetPlayerCombinedInfoRequest
 			{
 				PlayFabId = playfabID.Value,
 				InfoRequestParameters = request2
@@ -266,7 +261,7 @@ namespace HutongGames.PlayMaker.Actions
 
 				for(int i2 = 0; i2 < tVirtualCurrencyValues.Count; i2++)
 				{
-					((object[])VirtualCurrency_Values.Values)[i2] = Convert.ToInt32(tVirtualCurrencyValues[i2]);
+					VirtualCurrency_Values.Values[i2] = Convert.ToInt32(tVirtualCurrencyValues[i2]);
 				}
 				
 				VirtualCurrencyRecharge_Keys.Values = tVirtualCurrencyRechargeKeys.ToArray();

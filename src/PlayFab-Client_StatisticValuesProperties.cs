@@ -53,7 +53,7 @@ namespace HutongGames.PlayMaker.Actions
 		/// </summary>
 		public override void OnEnter()
 		{
-			PlayerStatisticVersion tStatisticVersion = ((object[])playerStatistics.Values)[0] as PlayerStatisticVersion;
+			PlayerStatisticVersion tStatisticVersion = playerStatistics.Values[0] as PlayerStatisticVersion;
 			PlayFab.ClientModels.PlayerStatisticVersion thevalue = tStatisticVersion.playerStatisticVersion;
 
 			statisticName.Value = thevalue.StatisticName;
@@ -121,7 +121,7 @@ namespace HutongGames.PlayMaker.Actions
 		/// </summary>
 		public override void OnEnter()
 		{
-			PlayerStatisticVersion tStatisticVersion = ((object[])playerStatistics.Values)[index.Value] as PlayerStatisticVersion;
+			PlayerStatisticVersion tStatisticVersion = playerStatistics.Values[index.Value] as PlayerStatisticVersion;
 			PlayFab.ClientModels.PlayerStatisticVersion thevalue = tStatisticVersion.playerStatisticVersion;
 
 			statisticName.Value = thevalue.StatisticName;
