@@ -187,30 +187,30 @@ namespace HutongGames.PlayMaker.Actions
 				tReadOnlyDataKeys = new List<string>(readOnlyDataKeys.Values.Cast<string>());
 			}
 
-			PlayFab.ClientModels.GetPlayerCombinedInfoRequestParams request2 = new PlayFab.ClientModels.GetPlayerCombinedInfoRequestParams ();
+			PlayFab.ClientModels.GetPlayerCombinedInfoRequestParams requestParams = new PlayFab.ClientModels.GetPlayerCombinedInfoRequestParams ();
 			
-			request2.GetUserAccountInfo = getAccountInfo;
-			request2.GetUserInventory = getInventory;
-			request2.GetUserVirtualCurrency = getVirtualCurrency;
-			request2.GetUserData = getUserData;
-			request2.GetUserReadOnlyData = getReadOnlyData;
-			request2.UserDataKeys = tUserDataKeys;
-			request2.UserReadOnlyDataKeys = tReadOnlyDataKeys;
+			requestParams.GetUserAccountInfo = getAccountInfo;
+			requestParams.GetUserInventory = getInventory;
+			requestParams.GetUserVirtualCurrency = getVirtualCurrency;
+			requestParams.GetUserData = getUserData;
+			requestParams.GetUserReadOnlyData = getReadOnlyData;
+			requestParams.UserDataKeys = tUserDataKeys;
+			requestParams.UserReadOnlyDataKeys = tReadOnlyDataKeys;
 			// The callback reads these four sections too, so they are always asked for.
-			request2.GetCharacterList = true;
-			request2.GetCharacterInventories = true;
-			request2.GetTitleData = true;
-			request2.GetPlayerStatistics = true;
+			requestParams.GetCharacterList = true;
+			requestParams.GetCharacterInventories = true;
+			requestParams.GetTitleData = true;
+			requestParams.GetPlayerStatistics = true;
 			
-			PlayFab.ClientModels.GetPlayerCombinedInfoRequest request1 = new PlayFab.ClientModels.GetPlayerCombinedInfoRequest
+			PlayFab.ClientModels.GetPlayerCombinedInfoRequest request = new PlayFab.ClientModels.GetPlayerCombinedInfoRequest
 			{
 				PlayFabId = playfabID.Value,
-				InfoRequestParameters = request2
+				InfoRequestParameters = requestParams
 			};
 			
 			// The call is asynchronous; the response variables keep their previous values until
 			// the callback runs.
-			PlayFabClientAPI.GetPlayerCombinedInfo(request1,
+			PlayFabClientAPI.GetPlayerCombinedInfo(request,
 			result =>
 			{
 				if(log) Debug.Log("PVUELog - Getting User Combined Info was successful (Client)!");
@@ -259,9 +259,9 @@ namespace HutongGames.PlayMaker.Actions
 				// assigned from the typed list, matching the Int element type of the variable.
 				VirtualCurrency_Values.Values = new object[tVirtualCurrencyValues.Count];
 
-				for(int i2 = 0; i2 < tVirtualCurrencyValues.Count; i2++)
+				for(int i = 0; i < tVirtualCurrencyValues.Count; i++)
 				{
-					VirtualCurrency_Values.Values[i2] = Convert.ToInt32(tVirtualCurrencyValues[i2]);
+					VirtualCurrency_Values.Values[i] = Convert.ToInt32(tVirtualCurrencyValues[i]);
 				}
 				
 				VirtualCurrencyRecharge_Keys.Values = tVirtualCurrencyRechargeKeys.ToArray();
@@ -270,28 +270,28 @@ namespace HutongGames.PlayMaker.Actions
 				// recharge key array at the same index.
 				VirtualCurrencyRechargeTime[] tVirtualCurrencyRecharge = new VirtualCurrencyRechargeTime[result.InfoResultPayload.UserVirtualCurrencyRechargeTimes.Count];
 				
-				for(int i3 = 0; i3 < result.InfoResultPayload.UserVirtualCurrencyRechargeTimes.Count; i3++)
+				for(int i = 0; i < result.InfoResultPayload.UserVirtualCurrencyRechargeTimes.Count; i++)
 				{
-					tVirtualCurrencyRecharge[i3] = ScriptableObject.CreateInstance<VirtualCurrencyRechargeTime>();
-					tVirtualCurrencyRecharge[i3].virtualCurrencyRechargeTime = tVirtualCurrencyRechargeValues[i3];
+					tVirtualCurrencyRecharge[i] = ScriptableObject.CreateInstance<VirtualCurrencyRechargeTime>();
+					tVirtualCurrencyRecharge[i].virtualCurrencyRechargeTime = tVirtualCurrencyRechargeValues[i];
 				}
 				
 				VirtualCurrencyRecharge_Values.Values = tVirtualCurrencyRecharge;
 				
-				List<string> tUserDataKeys2 = new List<string> (result.InfoResultPayload.UserData.Keys);
+				List<string> tUserDataResultKeys = new List<string> (result.InfoResultPayload.UserData.Keys);
 				List<PlayFab.ClientModels.UserDataRecord> tUserDataValues = new List<PlayFab.ClientModels.UserDataRecord> (result.InfoResultPayload.UserData.Values);
 				
 				List<string> tUserReadOnlyDataKeys = new List<string> (result.InfoResultPayload.UserReadOnlyData.Keys);
 				List<PlayFab.ClientModels.UserDataRecord> tUserReadOnlyDataValues = new List<PlayFab.ClientModels.UserDataRecord> (result.InfoResultPayload.UserReadOnlyData.Values);
 				
-				UserData_Keys.Values = tUserDataKeys2.ToArray();
+				UserData_Keys.Values = tUserDataResultKeys.ToArray();
 				
 				UserDataRecord[] tUserDataRecord = new UserDataRecord[tUserDataValues.Count];
 				
-				for(int i4 = 0; i4 < tUserDataValues.Count; i4++)
+				for(int i = 0; i < tUserDataValues.Count; i++)
 				{
-					tUserDataRecord[i4] = ScriptableObject.CreateInstance<UserDataRecord>();
-					tUserDataRecord[i4].userDataRecord = tUserDataValues[i4];
+					tUserDataRecord[i] = ScriptableObject.CreateInstance<UserDataRecord>();
+					tUserDataRecord[i].userDataRecord = tUserDataValues[i];
 				}
 				
 				UserData_Values.Values = tUserDataRecord;
@@ -304,10 +304,10 @@ namespace HutongGames.PlayMaker.Actions
 				
 				UserDataRecord[] tUserReadOnlyDataRecord = new UserDataRecord[tUserReadOnlyDataValues.Count];
 				
-				for(int i5 = 0; i5 < tUserReadOnlyDataValues.Count; i5++)
+				for(int i = 0; i < tUserReadOnlyDataValues.Count; i++)
 				{
-					tUserReadOnlyDataRecord[i5] = ScriptableObject.CreateInstance<UserDataRecord>();
-					tUserReadOnlyDataRecord[i5].userDataRecord = tUserReadOnlyDataValues[i5];
+					tUserReadOnlyDataRecord[i] = ScriptableObject.CreateInstance<UserDataRecord>();
+					tUserReadOnlyDataRecord[i].userDataRecord = tUserReadOnlyDataValues[i];
 				}
 				
 				UserReadOnlyData_Values.Values = tUserReadOnlyDataRecord;
@@ -316,20 +316,20 @@ namespace HutongGames.PlayMaker.Actions
 				
 				CharacterResult[] tCharacterList = new CharacterResult[result.InfoResultPayload.CharacterList.Count];
 				
-				for(int i6 = 0; i6 < result.InfoResultPayload.CharacterList.Count; i6++)
+				for(int i = 0; i < result.InfoResultPayload.CharacterList.Count; i++)
 				{
-					tCharacterList[i6] = ScriptableObject.CreateInstance<CharacterResult>();
-					tCharacterList[i6].characterResult = result.InfoResultPayload.CharacterList[i6];
+					tCharacterList[i] = ScriptableObject.CreateInstance<CharacterResult>();
+					tCharacterList[i].characterResult = result.InfoResultPayload.CharacterList[i];
 				}
 				
 				characterList.Values = tCharacterList;
 				
 				CharacterInventory[] tCharacterInventories = new CharacterInventory[result.InfoResultPayload.CharacterInventories.Count];
 				
-				for(int i7 = 0; i7 < result.InfoResultPayload.CharacterInventories.Count; i7++)
+				for(int i = 0; i < result.InfoResultPayload.CharacterInventories.Count; i++)
 				{
-					tCharacterInventories[i7] = ScriptableObject.CreateInstance<CharacterInventory>();
-					tCharacterInventories[i7].characterInventory = result.InfoResultPayload.CharacterInventories[i7];
+					tCharacterInventories[i] = ScriptableObject.CreateInstance<CharacterInventory>();
+					tCharacterInventories[i].characterInventory = result.InfoResultPayload.CharacterInventories[i];
 				}
 				
 				characterInventories.Values = tCharacterInventories;
@@ -344,10 +344,10 @@ namespace HutongGames.PlayMaker.Actions
 				
 				StatisticValue[] tStatisticValue = new StatisticValue[result.InfoResultPayload.PlayerStatistics.Count];
 				
-				for(int i8 = 0; i8 < result.InfoResultPayload.PlayerStatistics.Count; i8++)
+				for(int i = 0; i < result.InfoResultPayload.PlayerStatistics.Count; i++)
 				{
-					tStatisticValue[i8] = ScriptableObject.CreateInstance<StatisticValue>();
-					tStatisticValue[i8].statisticValue = result.InfoResultPayload.PlayerStatistics[i8];
+					tStatisticValue[i] = ScriptableObject.CreateInstance<StatisticValue>();
+					tStatisticValue[i].statisticValue = result.InfoResultPayload.PlayerStatistics[i];
 				}
 				
 				playerStatistics.Values = tStatisticValue;

@@ -54,16 +54,16 @@ namespace HutongGames.PlayMaker.Actions
 		public override void OnEnter()
 		{
 			PlayerStatisticVersion tStatisticVersion = playerStatistics.Values[0] as PlayerStatisticVersion;
-			PlayFab.ClientModels.PlayerStatisticVersion thevalue = tStatisticVersion.playerStatisticVersion;
+			PlayFab.ClientModels.PlayerStatisticVersion statisticVersion = tStatisticVersion.playerStatisticVersion;
 
-			statisticName.Value = thevalue.StatisticName;
+			statisticName.Value = statisticVersion.StatisticName;
 			// The version is narrowed to a 32-bit int, so a value outside that range throws.
-			version.Value = Convert.ToInt32(thevalue.Version);
+			version.Value = Convert.ToInt32(statisticVersion.Version);
 			// Nullable times with no value produce an empty string.
-			scheduledActivationTime.Value = thevalue.ScheduledActivationTime.ToString();
-			activationTime.Value = thevalue.ActivationTime.ToString();
-			scheduledDeactivationTime.Value = thevalue.ScheduledDeactivationTime.ToString();
-			deactivationTime.Value = thevalue.DeactivationTime.ToString();
+			scheduledActivationTime.Value = statisticVersion.ScheduledActivationTime.ToString();
+			activationTime.Value = statisticVersion.ActivationTime.ToString();
+			scheduledDeactivationTime.Value = statisticVersion.ScheduledDeactivationTime.ToString();
+			deactivationTime.Value = statisticVersion.DeactivationTime.ToString();
 
 			Finish();
 		}
@@ -122,14 +122,14 @@ namespace HutongGames.PlayMaker.Actions
 		public override void OnEnter()
 		{
 			PlayerStatisticVersion tStatisticVersion = playerStatistics.Values[index.Value] as PlayerStatisticVersion;
-			PlayFab.ClientModels.PlayerStatisticVersion thevalue = tStatisticVersion.playerStatisticVersion;
+			PlayFab.ClientModels.PlayerStatisticVersion statisticVersion = tStatisticVersion.playerStatisticVersion;
 
-			statisticName.Value = thevalue.StatisticName;
-			version.Value = Convert.ToInt32(thevalue.Version);
-			scheduledActivationTime.Value = thevalue.ScheduledActivationTime.ToString();
-			activationTime.Value = thevalue.ActivationTime.ToString();
-			scheduledDeactivationTime.Value = thevalue.ScheduledDeactivationTime.ToString();
-			deactivationTime.Value = thevalue.DeactivationTime.ToString();
+			statisticName.Value = statisticVersion.StatisticName;
+			version.Value = Convert.ToInt32(statisticVersion.Version);
+			scheduledActivationTime.Value = statisticVersion.ScheduledActivationTime.ToString();
+			activationTime.Value = statisticVersion.ActivationTime.ToString();
+			scheduledDeactivationTime.Value = statisticVersion.ScheduledDeactivationTime.ToString();
+			deactivationTime.Value = statisticVersion.DeactivationTime.ToString();
 
 			// The wrapper object itself is stored, not a copy, so changes through storeStatistics
 			// affect the same element held in the array.
