@@ -50,7 +50,7 @@ namespace HutongGames.PlayMaker.Actions
 			// The array's values must be an object array and index must lie between zero and its
 			// length minus one, or this throws. An element of another type gives null here and the
 			// next line throws.
-			AwardSteamAchievementItem tempAwardSteamAchievementItem = ((object[])achievements.Values)[index.Value] as AwardSteamAchievementItem;
+			AwardSteamAchievementItem tempAwardSteamAchievementItem = achievements.Values[index.Value] as AwardSteamAchievementItem;
 
 			// The wrapper holds the SDK model, and the fields below are read from that model.
 			PlayFab.ServerModels.AwardSteamAchievementItem _tempAwardSteamAchievementItem = tempAwardSteamAchievementItem.awardSteamAchievementItem;

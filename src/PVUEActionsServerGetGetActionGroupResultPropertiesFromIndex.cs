@@ -49,7 +49,7 @@ namespace HutongGames.PlayMaker.Actions
 		{
 			// The index must be in range for the array, counted from zero, so index 2 needs at
 			// least three elements. Anything else throws before any output changes.
-			GetActionGroupResult tempActionGroupResult = ((object[])actionGroups.Values)[index.Value] as GetActionGroupResult;
+			GetActionGroupResult tempActionGroupResult = actionGroups.Values[index.Value] as GetActionGroupResult;
 
 			PlayFab.ServerModels.GetActionGroupResult _tempActionGroupResult = tempActionGroupResult.getActionGroupResult;
 

@@ -51,7 +51,7 @@ namespace HutongGames.PlayMaker.Actions
 		{
             // The array's values must be an object array and the index must be in range, or this
             // throws.
-            PlayerLinkedAccount tempPlayerLinkedAccount = ((object[])playerLinkedAccounts.Values)[index.Value] as PlayerLinkedAccount;
+            PlayerLinkedAccount tempPlayerLinkedAccount = playerLinkedAccounts.Values[index.Value] as PlayerLinkedAccount;
 
 			PlayFab.ServerModels.PlayerLinkedAccount _tempPlayerLinkedAccount = tempPlayerLinkedAccount.playerLinkedAccount;
 

@@ -100,7 +100,7 @@ namespace HutongGames.PlayMaker.Actions
 		{
 			// The index is zero-based and must be less than the array length. An element that is
 			// not a profile wrapper becomes null and throws on the next line.
-			PlayerProfile tempPlayerProfile = ((object[])playerProfiles.Values)[index.Value] as PlayerProfile;
+			PlayerProfile tempPlayerProfile = playerProfiles.Values[index.Value] as PlayerProfile;
 
 			PlayFab.ServerModels.PlayerProfile _tempPlayerProfile = tempPlayerProfile.playerProfile;
 

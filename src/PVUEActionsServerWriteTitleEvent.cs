@@ -59,7 +59,7 @@ namespace HutongGames.PlayMaker.Actions
 			for (int i = 0; i < Body_Keys.Values.Length; i++) {
 				// Dictionary.Add throws on a duplicate key or a null key, so a repeated or
 				// non-string key entry aborts the action before the request goes out.
-				dict.Add (Body_Keys.Values [i] as string, Body_Values.Values [i] as object);
+				dict.Add (Body_Keys.Values [i] as string, Body_Values.Values [i]);
 			}
 
 			// An empty timeStamp sends no timestamp; any other text goes through
