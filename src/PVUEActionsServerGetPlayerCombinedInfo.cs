@@ -42,12 +42,9 @@ namespace HutongGames.PlayMaker.Actions
             // The as cast gives null if the variable is empty or of another type, and the member
             // read two lines down then throws before any request is sent.
             GetPlayerCombinedInfoRequestParams getPlayerCombinedInfoRequestParams = infoRequestParameters.Value as GetPlayerCombinedInfoRequestParams;
-            // This instance is replaced by the initializer below; only the second assignment
-            // reaches the call.
-            GetPlayerCombinedInfoRequest Request = new GetPlayerCombinedInfoRequest();
             // Unwraps the SDK params object that the wrapper carries.
             PlayFab.ServerModels.GetPlayerCombinedInfoRequestParams tempGetPlayerCombinedInfoRequestParams = getPlayerCombinedInfoRequestParams.getPlayerCombinedInfoRequestParams;
-            Request = new GetPlayerCombinedInfoRequest
+            GetPlayerCombinedInfoRequest Request = new GetPlayerCombinedInfoRequest
             {
                 PlayFabId = playfabID.Value,
                 InfoRequestParameters = tempGetPlayerCombinedInfoRequestParams

@@ -78,9 +78,6 @@ namespace HutongGames.PlayMaker.Actions
             PlayFab.ServerModels.StatisticNameVersion[] neededstatisticNameVersions = new PlayFab.ServerModels.StatisticNameVersion[localstatisticNameVersions.Length];
             for (int i = 0; i < neededstatisticNameVersions.Length; i++)
             {
-                neededstatisticNameVersions[i] = new PlayFab.ServerModels.StatisticNameVersion();
-                // This overwrites the object made on the line above, so each request entry is the
-                // wrapper's own statisticNameVersion.
                 neededstatisticNameVersions[i] = localstatisticNameVersions[i].statisticNameVersion;
             }
 

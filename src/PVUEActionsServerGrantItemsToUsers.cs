@@ -53,7 +53,6 @@ namespace HutongGames.PlayMaker.Actions
             // The grant order in the request follows the editor array order.
             for (int i = 0; i < item_Grants.Length; i++)
             {
-                item_Grants[i] = new PlayFab.ServerModels.ItemGrant();
                 // This takes each wrapper's grant object itself, so what is sent is whatever that
                 // wrapper holds at this moment.
                 item_Grants[i] = convertValues[i].itemGrant;

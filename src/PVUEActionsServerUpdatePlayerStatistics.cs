@@ -40,9 +40,6 @@ namespace HutongGames.PlayMaker.Actions
 			
 			for (int i = 0; i < statisticUpdates.Length; i++)
 			{
-				// This fresh object is replaced on the next line, so each slot ends up holding the
-				// wrapper's own instance.
-				statisticUpdates[i] = new PlayFab.ServerModels.StatisticUpdate ();
 				// Entries are referenced, not cloned, so later edits to a wrapper's
 				// statisticUpdate still show in this request until it is serialized.
 				statisticUpdates[i] = updates[i].statisticUpdate;			

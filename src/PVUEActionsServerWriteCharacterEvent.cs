@@ -60,9 +60,6 @@ namespace HutongGames.PlayMaker.Actions
 			var thisJson = new PlayFab.Json.JsonObject[jsonValues.Length];
 			for( int i = 0;i < thisJson.Length ;i++)
 			{
-				// This object is replaced at once by the wrapped value on the next line, so only
-				// jsonValues[i].jsonObject remains.
-				thisJson[i]= new PlayFab.Json.JsonObject();
 				thisJson[i] = jsonValues[i].jsonObject;
 			}
 

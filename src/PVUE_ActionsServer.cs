@@ -144,9 +144,6 @@ namespace HutongGames.PlayMaker.Actions {
 			WeltaLin.ServerModels.AwardSteamAchievementItem[] items = achievements.Values.Cast<WeltaLin.ServerModels.AwardSteamAchievementItem>().ToArray();
 			PlayFab.ServerModels.AwardSteamAchievementItem[] convertedItems = new PlayFab.ServerModels.AwardSteamAchievementItem[items.Length];
 			for(int i = 0; i < convertedItems.Length; i++){
-				// This new instance is overwritten on the next line, so each slot ends up holding
-				// the wrapped PlayFab item itself.
-				convertedItems[i] = new PlayFab.ServerModels.AwardSteamAchievementItem();
 				convertedItems[i] = items[i].awardSteamAchievementItem;
 			}
 			//Setup Request object
