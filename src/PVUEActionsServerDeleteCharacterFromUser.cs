@@ -33,10 +33,10 @@ namespace HutongGames.PlayMaker.Actions {
 		public override void OnEnter() {
 			// saveCharacterInventory is a plain bool, so it is fixed at design time and cannot be
 			// driven by an FSM variable.
-			var r = new DeleteCharacterFromUserRequest { PlayFabId = playfabID.Value, CharacterId = characterID.Value, SaveCharacterInventory = saveCharacterInventory };
+			var request = new DeleteCharacterFromUserRequest { PlayFabId = playfabID.Value, CharacterId = characterID.Value, SaveCharacterInventory = saveCharacterInventory };
 			// The call is asynchronous. The state stays active until a callback runs, so Finish or
 			// the error event fires on a later frame.
-			PlayFabServerAPI.DeleteCharacterFromUser(r, (result) => {
+			PlayFabServerAPI.DeleteCharacterFromUser(request, (result) => {
 				if (log) { Debug.Log("PVUELog - Deleting Character From User was successful (Server)!"); }
 				Finish();
 			}, (errorCall) => {

@@ -42,12 +42,12 @@ namespace HutongGames.PlayMaker.Actions {
 			// If the object is missing or of another type, the cast gives null and the next line
 			// throws.
 			AdCampaignAttribution ad = adCampaignAttribution.Value as AdCampaignAttribution;
-			var r = ad.adCampaignAttribution; 
-			platform.Value = r.Platform;
-			campaignID.Value = r.CampaignId;
+			var attribution = ad.adCampaignAttribution; 
+			platform.Value = attribution.Platform;
+			campaignID.Value = attribution.CampaignId;
 			// AttributedAt is turned into text with ToString, so its format follows the current
 			// culture.
-			attributeAt.Value = r.AttributedAt.ToString();
+			attributeAt.Value = attribution.AttributedAt.ToString();
 			if (log) { Debug.Log("PVUELog - Getting Ad Campaign Attribution Properties was successful! (Server)"); }
 			// The action always finishes here. errorEvent and error are never used.
 			Finish();

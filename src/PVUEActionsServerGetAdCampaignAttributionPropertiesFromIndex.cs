@@ -47,11 +47,11 @@ namespace HutongGames.PlayMaker.Actions {
 		public override void OnEnter() {
 			// index must lie in 0 to Length-1. Any other value throws, and nothing is written.
 			AdCampaignAttribution ad = adCampaignAttributions.Values[index.Value] as AdCampaignAttribution;
-			var r = ad.adCampaignAttribution;
-			platform.Value = r.Platform;
-			campaignID.Value = r.CampaignId;
+			var attribution = ad.adCampaignAttribution;
+			platform.Value = attribution.Platform;
+			campaignID.Value = attribution.CampaignId;
 			// The date is formatted with ToString, so the output depends on the culture.
-			attributeAt.Value = r.AttributedAt.ToString();
+			attributeAt.Value = attribution.AttributedAt.ToString();
 			// The whole wrapper is stored, so later actions can read the same entry without the
 			// index.
 			storeAdCampaignAttributions.Value = ad;

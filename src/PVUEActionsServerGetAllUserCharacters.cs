@@ -34,8 +34,8 @@ namespace HutongGames.PlayMaker.Actions {
 		#endregion
 
 		public override void OnEnter() {
-			var r = new ListUsersCharactersRequest { PlayFabId = playfabID.Value };
-			PlayFabServerAPI.GetAllUsersCharacters(r, (result) => {
+			var request = new ListUsersCharactersRequest { PlayFabId = playfabID.Value };
+			PlayFabServerAPI.GetAllUsersCharacters(request, (result) => {
 				// The array size matches the response. An empty list gives a zero-length array,
 				// which replaces any earlier contents of characters.
 				CharacterResult[] characterList = new CharacterResult[result.Characters.Count];

@@ -39,12 +39,12 @@ namespace HutongGames.PlayMaker.Actions {
 
 		public override void OnEnter() {
 			// A missing or mismatched object gives null and throws on the next line.
-			AwardSteamAchievementItem ad = achievement.Value as AwardSteamAchievementItem;
-			var r = ad.awardSteamAchievementItem;
-			playfabID.Value = r.PlayFabId;
-			achievementName.Value = r.AchievementName;
+			AwardSteamAchievementItem achievementItem = achievement.Value as AwardSteamAchievementItem;
+			var item = achievementItem.awardSteamAchievementItem;
+			playfabID.Value = item.PlayFabId;
+			achievementName.Value = item.AchievementName;
 			// Result only holds meaning on a response item, as the tooltip says.
-			result.Value = r.Result;
+			result.Value = item.Result;
 			Finish();
 		}
 	}

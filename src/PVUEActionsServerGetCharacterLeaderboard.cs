@@ -47,10 +47,10 @@ namespace HutongGames.PlayMaker.Actions {
 		public override void OnEnter() {
 			// maxResultsCount has no Reset default here, unlike the around-character action.
 			// Whatever value the FsmInt holds is sent as is, including zero.
-			var r = new GetCharacterLeaderboardRequest {
+			var request = new GetCharacterLeaderboardRequest {
 				CharacterId = characterID.Value, StatisticName = statisticName.Value, StartPosition = startPosition.Value, MaxResultsCount = maxResultsCount.Value, CharacterType = characterType.Value
 			};
-			PlayFabServerAPI.GetCharacterLeaderboard(r, (result) => {
+			PlayFabServerAPI.GetCharacterLeaderboard(request, (result) => {
 				// An empty leaderboard gives a zero-length array, which overwrites the previous
 				// leaderboard values.
 				CharacterLeaderboardEntry[] lbList = new CharacterLeaderboardEntry[result.Leaderboard.Count];

@@ -40,8 +40,8 @@ namespace HutongGames.PlayMaker.Actions {
 		#endregion
 
 		public override void OnEnter() {
-			var r = new GetCharacterStatisticsRequest { PlayFabId = playfabID.Value, CharacterId = characterID.Value };
-			PlayFabServerAPI.GetCharacterStatistics(r, (result) => {
+			var request = new GetCharacterStatisticsRequest { PlayFabId = playfabID.Value, CharacterId = characterID.Value };
+			PlayFabServerAPI.GetCharacterStatistics(request, (result) => {
 				// Keys and Values of the same dictionary enumerate in matching order, so index i
 				// in both arrays refers to the same statistic. For example, {"hp":5,"xp":9}
 				// becomes ["hp","xp"] and [5,9].

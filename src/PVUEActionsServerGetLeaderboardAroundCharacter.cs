@@ -55,10 +55,10 @@ namespace HutongGames.PlayMaker.Actions {
 		public override void OnEnter() {
 			// The request carries both playfabID and characterID, because a character ID is unique
 			// only together with its owner.
-			var r = new GetLeaderboardAroundCharacterRequest {
+			var request = new GetLeaderboardAroundCharacterRequest {
 				StatisticName = statisticName.Value, PlayFabId = playfabID.Value, CharacterId = characterID.Value, CharacterType = characterType.Value, MaxResultsCount = maxResultsCount.Value
 			};
-			PlayFabServerAPI.GetLeaderboardAroundCharacter(r, (result) => {
+			PlayFabServerAPI.GetLeaderboardAroundCharacter(request, (result) => {
 				// The array length follows the response count and may be less than
 				// maxResultsCount, for example near either end of the board.
 				CharacterLeaderboardEntry[] lbList = new CharacterLeaderboardEntry[result.Leaderboard.Count];

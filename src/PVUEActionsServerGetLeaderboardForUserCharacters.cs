@@ -43,10 +43,10 @@ namespace HutongGames.PlayMaker.Actions {
 		public override void OnEnter() {
 			// maxResultsCount is required but has no Reset default, so its current FsmInt value is
 			// sent unchanged.
-			var r = new GetLeaderboardForUsersCharactersRequest {
+			var request = new GetLeaderboardForUsersCharactersRequest {
 				StatisticName = statisticName.Value, PlayFabId = playfabID.Value, MaxResultsCount = maxResultsCount.Value
 			};
-			PlayFabServerAPI.GetLeaderboardForUserCharacters(r, (result) => {
+			PlayFabServerAPI.GetLeaderboardForUserCharacters(request, (result) => {
 				// An empty response gives a zero-length array, which clears the previous
 				// leaderboard.
 				CharacterLeaderboardEntry[] lbList = new CharacterLeaderboardEntry[result.Leaderboard.Count];

@@ -164,51 +164,51 @@ namespace HutongGames.PlayMaker.Actions
 			}
 
 			// Get AdCampaginAttributions;
-			AdCampaignAttribution[] tempTempAdCampaginAttributionsArray = new AdCampaignAttribution[_tempGetPlayerProfile.AdCampaignAttributions.Count];
+			AdCampaignAttribution[] adCampaignAttributionsArray = new AdCampaignAttribution[_tempGetPlayerProfile.AdCampaignAttributions.Count];
 			
 			for(int i = 0; i < _tempGetPlayerProfile.AdCampaignAttributions.Count; i++)
 			{
 				// A new instance is created on every run, and nothing here destroys the instances
 				// from earlier runs.
-				tempTempAdCampaginAttributionsArray[i] = ScriptableObject.CreateInstance<AdCampaignAttribution>();
-				tempTempAdCampaginAttributionsArray[i].adCampaignAttribution = _tempGetPlayerProfile.AdCampaignAttributions[i];
+				adCampaignAttributionsArray[i] = ScriptableObject.CreateInstance<AdCampaignAttribution>();
+				adCampaignAttributionsArray[i].adCampaignAttribution = _tempGetPlayerProfile.AdCampaignAttributions[i];
 			}
 			// Replaces the whole array, so the old elements are dropped instead of merged.
-			adCampaignAttributions.Values = tempTempAdCampaginAttributionsArray;
+			adCampaignAttributions.Values = adCampaignAttributionsArray;
 
 			// Get PushnotificationRegistrations
-			PushNotificationRegistration[] tempTempPushnotificationRegistrationArray = new PushNotificationRegistration[_tempGetPlayerProfile.PushNotificationRegistrations.Count];
+			PushNotificationRegistration[] pushNotificationRegistrationsArray = new PushNotificationRegistration[_tempGetPlayerProfile.PushNotificationRegistrations.Count];
 			
 			for(int i = 0; i < _tempGetPlayerProfile.PushNotificationRegistrations.Count; i++)
 			{
-				tempTempPushnotificationRegistrationArray[i] = ScriptableObject.CreateInstance<PushNotificationRegistration>();
-				tempTempPushnotificationRegistrationArray[i].pushNotificationRegistration = _tempGetPlayerProfile.PushNotificationRegistrations[i];
+				pushNotificationRegistrationsArray[i] = ScriptableObject.CreateInstance<PushNotificationRegistration>();
+				pushNotificationRegistrationsArray[i].pushNotificationRegistration = _tempGetPlayerProfile.PushNotificationRegistrations[i];
 			}
-			pushNotificationRegistrations.Values = tempTempPushnotificationRegistrationArray;
+			pushNotificationRegistrations.Values = pushNotificationRegistrationsArray;
 
 			// Get LinkedAccounts
-			PlayerLinkedAccount[] tempTempLinkedAccountArray = new PlayerLinkedAccount[_tempGetPlayerProfile.LinkedAccounts.Count];
+			PlayerLinkedAccount[] linkedAccountsArray = new PlayerLinkedAccount[_tempGetPlayerProfile.LinkedAccounts.Count];
 			
 			for(int i = 0; i < _tempGetPlayerProfile.LinkedAccounts.Count; i++)
 			{
-				tempTempLinkedAccountArray[i] = ScriptableObject.CreateInstance<PlayerLinkedAccount>();
-				tempTempLinkedAccountArray[i].playerLinkedAccount = _tempGetPlayerProfile.LinkedAccounts[i];
+				linkedAccountsArray[i] = ScriptableObject.CreateInstance<PlayerLinkedAccount>();
+				linkedAccountsArray[i].playerLinkedAccount = _tempGetPlayerProfile.LinkedAccounts[i];
 			}
 			// These linked account wrappers can be passed to the index-based linked account
 			// reader.
-			linkedAccounts.Values = tempTempLinkedAccountArray;
+			linkedAccounts.Values = linkedAccountsArray;
 
 			// Get PlayerStatistics
-			PlayerStatistic[] tempTempPlayerStatisticArray = new PlayerStatistic[_tempGetPlayerProfile.PlayerStatistics.Count];
+			PlayerStatistic[] playerStatisticsArray = new PlayerStatistic[_tempGetPlayerProfile.PlayerStatistics.Count];
 			
 			for(int i = 0; i < _tempGetPlayerProfile.PlayerStatistics.Count; i++)
 			{
-				tempTempPlayerStatisticArray[i] = ScriptableObject.CreateInstance<PlayerStatistic>();
-				tempTempPlayerStatisticArray[i].playerStatistic = _tempGetPlayerProfile.PlayerStatistics[i];
+				playerStatisticsArray[i] = ScriptableObject.CreateInstance<PlayerStatistic>();
+				playerStatisticsArray[i].playerStatistic = _tempGetPlayerProfile.PlayerStatistics[i];
 			}
 			// These wrappers are separate from the Statistics dictionary above, which keeps only
 			// each statistic's latest version value.
-			playerStatistics.Values = tempTempPlayerStatisticArray;
+			playerStatistics.Values = playerStatisticsArray;
 
 			// The log appears only after every array has been filled, so its presence means the
 			// whole profile was copied.

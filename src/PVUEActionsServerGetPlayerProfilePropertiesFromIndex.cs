@@ -163,47 +163,47 @@ namespace HutongGames.PlayMaker.Actions
 			}
 
 			// Get AdCampaginAttributions;
-			AdCampaignAttribution[] tempTempAdCampaginAttributionsArray = new AdCampaignAttribution[_tempPlayerProfile.AdCampaignAttributions.Count];
+			AdCampaignAttribution[] adCampaignAttributionsArray = new AdCampaignAttribution[_tempPlayerProfile.AdCampaignAttributions.Count];
 			
 			for(int i = 0; i < _tempPlayerProfile.AdCampaignAttributions.Count; i++)
 			{
-				tempTempAdCampaginAttributionsArray[i] = ScriptableObject.CreateInstance<AdCampaignAttribution>();
-				tempTempAdCampaginAttributionsArray[i].adCampaignAttribution = _tempPlayerProfile.AdCampaignAttributions[i];
+				adCampaignAttributionsArray[i] = ScriptableObject.CreateInstance<AdCampaignAttribution>();
+				adCampaignAttributionsArray[i].adCampaignAttribution = _tempPlayerProfile.AdCampaignAttributions[i];
 			}
 			// Assigning a new array replaces the old contents completely.
-			adCampaignAttributions.Values = tempTempAdCampaginAttributionsArray;
+			adCampaignAttributions.Values = adCampaignAttributionsArray;
 
 			// Get PushnotificationRegistrations
-			PushNotificationRegistration[] tempTempPushnotificationRegistrationArray = new PushNotificationRegistration[_tempPlayerProfile.PushNotificationRegistrations.Count];
+			PushNotificationRegistration[] pushNotificationRegistrationsArray = new PushNotificationRegistration[_tempPlayerProfile.PushNotificationRegistrations.Count];
 			
 			for(int i = 0; i < _tempPlayerProfile.PushNotificationRegistrations.Count; i++)
 			{
-				tempTempPushnotificationRegistrationArray[i] = ScriptableObject.CreateInstance<PushNotificationRegistration>();
-				tempTempPushnotificationRegistrationArray[i].pushNotificationRegistration = _tempPlayerProfile.PushNotificationRegistrations[i];
+				pushNotificationRegistrationsArray[i] = ScriptableObject.CreateInstance<PushNotificationRegistration>();
+				pushNotificationRegistrationsArray[i].pushNotificationRegistration = _tempPlayerProfile.PushNotificationRegistrations[i];
 			}
-			pushNotificationRegistrations.Values = tempTempPushnotificationRegistrationArray;
+			pushNotificationRegistrations.Values = pushNotificationRegistrationsArray;
 
 			// Get LinkedAccounts
-			PlayerLinkedAccount[] tempTempLinkedAccountArray = new PlayerLinkedAccount[_tempPlayerProfile.LinkedAccounts.Count];
+			PlayerLinkedAccount[] linkedAccountsArray = new PlayerLinkedAccount[_tempPlayerProfile.LinkedAccounts.Count];
 			
 			for(int i = 0; i < _tempPlayerProfile.LinkedAccounts.Count; i++)
 			{
-				tempTempLinkedAccountArray[i] = ScriptableObject.CreateInstance<PlayerLinkedAccount>();
+				linkedAccountsArray[i] = ScriptableObject.CreateInstance<PlayerLinkedAccount>();
 				// These wrappers hold the profile's SDK linked account objects. They share the
 				// same reference and do not make a copy.
-				tempTempLinkedAccountArray[i].playerLinkedAccount = _tempPlayerProfile.LinkedAccounts[i];
+				linkedAccountsArray[i].playerLinkedAccount = _tempPlayerProfile.LinkedAccounts[i];
 			}
-			linkedAccounts.Values = tempTempLinkedAccountArray;
+			linkedAccounts.Values = linkedAccountsArray;
 
 			// Get PlayerStatistics
-			PlayerStatistic[] tempTempPlayerStatisticArray = new PlayerStatistic[_tempPlayerProfile.PlayerStatistics.Count];
+			PlayerStatistic[] playerStatisticsArray = new PlayerStatistic[_tempPlayerProfile.PlayerStatistics.Count];
 			
 			for(int i = 0; i < _tempPlayerProfile.PlayerStatistics.Count; i++)
 			{
-				tempTempPlayerStatisticArray[i] = ScriptableObject.CreateInstance<PlayerStatistic>();
-				tempTempPlayerStatisticArray[i].playerStatistic = _tempPlayerProfile.PlayerStatistics[i];
+				playerStatisticsArray[i] = ScriptableObject.CreateInstance<PlayerStatistic>();
+				playerStatisticsArray[i].playerStatistic = _tempPlayerProfile.PlayerStatistics[i];
 			}
-			playerStatistics.Values = tempTempPlayerStatisticArray;
+			playerStatistics.Values = playerStatisticsArray;
 
 			// Stored last, after every field copy has worked, so a failure above leaves the
 			// earlier stored profile in place.

@@ -41,14 +41,14 @@ namespace HutongGames.PlayMaker.Actions
 					// Each ban from the response is wrapped in a new BanInfo ScriptableObject so
 					// the FsmArray can hold it as an object. The array length always equals the
 					// response count, so zero bans gives an empty array.
-					WeltaLin.ServerModels.BanInfo[] id = new WeltaLin.ServerModels.BanInfo[result.BanData.Count];
+					WeltaLin.ServerModels.BanInfo[] bansInfo = new WeltaLin.ServerModels.BanInfo[result.BanData.Count];
 					for(int i = 0; i < result.BanData.Count; i++)
 					{
-						id[i] = ScriptableObject.CreateInstance<WeltaLin.ServerModels.BanInfo>();
-						id[i].banInfo = result.BanData[i];
+						bansInfo[i] = ScriptableObject.CreateInstance<WeltaLin.ServerModels.BanInfo>();
+						bansInfo[i].banInfo = result.BanData[i];
 					}
 					// The whole array is replaced, so earlier contents are dropped.
-					banData.Values = id;
+					banData.Values = bansInfo;
 
 					if(log) // Debug Info
 					{

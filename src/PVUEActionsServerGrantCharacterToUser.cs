@@ -39,8 +39,8 @@ namespace HutongGames.PlayMaker.Actions {
 		public override void OnEnter() {
 			// characterName is not unique, so only the returned characterID identifies the new
 			// character.
-			var r = new GrantCharacterToUserRequest { PlayFabId = playfabID.Value, CharacterName = characterName.Value, CharacterType = characterType.Value };
-			PlayFabServerAPI.GrantCharacterToUser(r, (result) => {
+			var request = new GrantCharacterToUserRequest { PlayFabId = playfabID.Value, CharacterName = characterName.Value, CharacterType = characterType.Value };
+			PlayFabServerAPI.GrantCharacterToUser(request, (result) => {
 				// characterID is written only on success. After an error it still holds its
 				// previous value.
 				characterID.Value = result.CharacterId;

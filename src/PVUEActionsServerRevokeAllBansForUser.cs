@@ -40,14 +40,14 @@ namespace HutongGames.PlayMaker.Actions
 			PlayFabServerAPI.RevokeAllBansForUser(request, result =>
 				{
 					// New ScriptableObjects are made on each success and are never destroyed here.
-					WeltaLin.ServerModels.BanInfo[] id = new WeltaLin.ServerModels.BanInfo[result.BanData.Count];
+					WeltaLin.ServerModels.BanInfo[] bansInfo = new WeltaLin.ServerModels.BanInfo[result.BanData.Count];
 					for(int i = 0; i < result.BanData.Count; i++)
 					{
-						id[i] = ScriptableObject.CreateInstance<WeltaLin.ServerModels.BanInfo>();
-						id[i].banInfo = result.BanData[i];
+						bansInfo[i] = ScriptableObject.CreateInstance<WeltaLin.ServerModels.BanInfo>();
+						bansInfo[i].banInfo = result.BanData[i];
 					}
 					// No bans revoked gives an empty array, not null.
-					banData.Values = id;
+					banData.Values = bansInfo;
 
 					if(log) // Debug Info
 					{

@@ -51,13 +51,13 @@ namespace HutongGames.PlayMaker.Actions
 				{
 					// Only the bans the server reports are wrapped, so this count can be smaller
 					// than the number of IDs sent.
-					WeltaLin.ServerModels.BanInfo[] id = new WeltaLin.ServerModels.BanInfo[result.BanData.Count];
+					WeltaLin.ServerModels.BanInfo[] bansInfo = new WeltaLin.ServerModels.BanInfo[result.BanData.Count];
 					for(int i = 0; i < result.BanData.Count; i++)
 					{
-						id[i] = ScriptableObject.CreateInstance<WeltaLin.ServerModels.BanInfo>();
-						id[i].banInfo = result.BanData[i];
+						bansInfo[i] = ScriptableObject.CreateInstance<WeltaLin.ServerModels.BanInfo>();
+						bansInfo[i].banInfo = result.BanData[i];
 					}
-					banData.Values = id;
+					banData.Values = bansInfo;
 
 					if(log) // Debug Info
 					{

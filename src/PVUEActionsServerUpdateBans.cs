@@ -39,28 +39,28 @@ namespace HutongGames.PlayMaker.Actions
 			WeltaLin.ServerModels.UpdateBanRequest[] updatedBans = bans.Values.Cast<WeltaLin.ServerModels.UpdateBanRequest>().ToArray();
 			// The tooltip gives a limit of 100, but nothing here enforces it; a larger list is
 			// sent to the server as is.
-			PlayFab.ServerModels.UpdateBanRequest[] ids = new PlayFab.ServerModels.UpdateBanRequest[updatedBans.Length];
+			PlayFab.ServerModels.UpdateBanRequest[] updateBanRequests = new PlayFab.ServerModels.UpdateBanRequest[updatedBans.Length];
 
 			for(int i = 0; i < updatedBans.Length; i++)
 			{
 				// The inner PlayFab request is unwrapped from each editor object, keeping its
 				// order. A null element throws here.
-				ids[i] = updatedBans[i].updateBanRequest;
+				updateBanRequests[i] = updatedBans[i].updateBanRequest;
 			}
 
-			UpdateBansRequest request = new UpdateBansRequest { Bans = new List<PlayFab.ServerModels.UpdateBanRequest>(ids) };
+			UpdateBansRequest request = new UpdateBansRequest { Bans = new List<PlayFab.ServerModels.UpdateBanRequest>(updateBanRequests) };
 
 			PlayFabServerAPI.UpdateBans(request, result =>
 				{
 					// The response bans are wrapped into new BanInfo objects, just as in the other
 					// ban actions.
-					WeltaLin.ServerModels.BanInfo[] id = new WeltaLin.ServerModels.BanInfo[result.BanData.Count];
+					WeltaLin.ServerModels.BanInfo[] bansInfo = new WeltaLin.ServerModels.BanInfo[result.BanData.Count];
 					for(int i = 0; i < result.BanData.Count; i++)
 					{
-						id[i] = ScriptableObject.CreateInstance<WeltaLin.ServerModels.BanInfo>();
-						id[i].banInfo = result.BanData[i];
+						bansInfo[i] = ScriptableObject.CreateInstance<WeltaLin.ServerModels.BanInfo>();
+						bansInfo[i].banInfo = result.BanData[i];
 					}
-					banData.Values = id;
+					banData.Values = bansInfo;
 
 					if(log) // Debug Info
 					{

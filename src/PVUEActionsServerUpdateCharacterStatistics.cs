@@ -47,8 +47,8 @@ namespace HutongGames.PlayMaker.Actions {
 				CharacterStatistics.Add((CharacterStatistics_Keys.Values[i] as string), (int)CharacterStatistics_Value.Values[i]);
 			}
 
-			var r = new UpdateCharacterStatisticsRequest { PlayFabId = playfabID.Value, CharacterId = characterID.Value, CharacterStatistics = CharacterStatistics };
-			PlayFabServerAPI.UpdateCharacterStatistics(r, (result) => {
+			var request = new UpdateCharacterStatisticsRequest { PlayFabId = playfabID.Value, CharacterId = characterID.Value, CharacterStatistics = CharacterStatistics };
+			PlayFabServerAPI.UpdateCharacterStatistics(request, (result) => {
 				if (log) { Debug.Log("PVUELog - Updating Character Statistics was successful (Server)!"); }
 				Finish();
 			}, (errorCall) => {

@@ -57,10 +57,10 @@ namespace HutongGames.PlayMaker.Actions
 			// Body_Values must hold JsonObject wrappers from WeltaLin. Any other type makes this
 			// cast throw.
 			WeltaLin.JsonObject[] jsonValues = Body_Values.Values.Cast<WeltaLin.JsonObject>().ToArray();
-			var thisJson = new PlayFab.Json.JsonObject[jsonValues.Length];
-			for( int i = 0;i < thisJson.Length ;i++)
+			var bodyValues = new PlayFab.Json.JsonObject[jsonValues.Length];
+			for( int i = 0;i < bodyValues.Length ;i++)
 			{
-				thisJson[i] = jsonValues[i].jsonObject;
+				bodyValues[i] = jsonValues[i].jsonObject;
 			}
 
 			// Keys and values are paired by index. If Body_Keys is longer than Body_Values the
@@ -69,7 +69,7 @@ namespace HutongGames.PlayMaker.Actions
 			{
 				// Dictionary.Add throws on a duplicate key or a null key, so the request is never
 				// sent.
-				eventBody.Add(Body_Keys.Values[i] as string, thisJson[i]);
+				eventBody.Add(Body_Keys.Values[i] as string, bodyValues[i]);
 			}
 
 			// An empty timeStamp sends a null Timestamp. Other text is read by Convert.ToDateTime

@@ -300,10 +300,10 @@ namespace HutongGames.PlayMaker.Actions {
 			
 			PlayFabServerAPI.GetPublisherData(request, delegate(GetPublisherDataResult result){ //Success Callback
 				//Convert the two dictionaries above into arrays
-				List<string> Keys = new List<string>(result.Data.Keys);
-				Data_Keys.Values = Keys.ToArray();
-				List<string> Data = new List<string>(result.Data.Values);
-				Data_Values.Values = Data.ToArray();
+				List<string> dataKeys = new List<string>(result.Data.Keys);
+				Data_Keys.Values = dataKeys.ToArray();
+				List<string> dataValues = new List<string>(result.Data.Values);
+				Data_Values.Values = dataValues.ToArray();
 				if(log) //Debug - log success
 					Debug.Log("PVUELog - Getting Publisher Data was successful (Server)!");
 				Finish ();
@@ -421,10 +421,10 @@ namespace HutongGames.PlayMaker.Actions {
 			
 			PlayFabServerAPI.GetTitleData(request, delegate(GetTitleDataResult result){ //Success Callback
 				//Convert the two dictionaries above into arrays
-				List<string> Keys = new List<string>(result.Data.Keys);
-				Data_Keys.Values = Keys.ToArray();
-				List<string> Data = new List<string>(result.Data.Values);
-				Data_Values.Values = Data.ToArray();
+				List<string> dataKeys = new List<string>(result.Data.Keys);
+				Data_Keys.Values = dataKeys.ToArray();
+				List<string> dataValues = new List<string>(result.Data.Values);
+				Data_Values.Values = dataValues.ToArray();
 				if(log) //Debug - log success
 					Debug.Log("PVUELog - Getting Title Data was successful (Server)!");
 				Finish ();
@@ -493,10 +493,10 @@ namespace HutongGames.PlayMaker.Actions {
 			
 			PlayFabServerAPI.GetTitleInternalData(request, delegate(GetTitleDataResult result){ //Success Callback
 				//Convert the two dictionaries above into arrays
-				List<string> Keys = new List<string>(result.Data.Keys);
-				Data_Keys.Values = Keys.ToArray();
-				List<string> Data = new List<string>(result.Data.Values);
-				Data_Values.Values = Data.ToArray();
+				List<string> dataKeys = new List<string>(result.Data.Keys);
+				Data_Keys.Values = dataKeys.ToArray();
+				List<string> dataValues = new List<string>(result.Data.Values);
+				Data_Values.Values = dataValues.ToArray();
 				if(log) //Debug - log success
 					Debug.Log("PVUELog - Getting Title Data was successful (Server)!");
 				Finish ();
