@@ -41,7 +41,7 @@ public class CinematicSlowMo : MonoBehaviour
 		{
 			// A component added at runtime has no shader references, so each shader is found by
 			// name. It starts at zero so the look is unchanged until slow motion starts.
-			_Bloom = Camera.main.gameObject.AddComponent<Bloom> () as Bloom;
+			_Bloom = Camera.main.gameObject.AddComponent<Bloom> ();
 			_Bloom.blurAndFlaresShader = Shader.Find("Hidden/BlurAndFlares");
 			_Bloom.brightPassFilterShader = Shader.Find("Hidden/BrightPassFilter2");
 			_Bloom.lensFlareShader = Shader.Find("Hidden/LensFlareCreate");
@@ -54,7 +54,7 @@ public class CinematicSlowMo : MonoBehaviour
 			_MotionBlur = Camera.main.GetComponent<MotionBlur>();
 		else
 		{
-			_MotionBlur = Camera.main.gameObject.AddComponent<MotionBlur> () as MotionBlur;
+			_MotionBlur = Camera.main.gameObject.AddComponent<MotionBlur> ();
 			_MotionBlur.shader = Shader.Find("Hidden/MotionBlur");
 			_MotionBlur.blurAmount = 0;
 		}
@@ -64,7 +64,7 @@ public class CinematicSlowMo : MonoBehaviour
 			_Vignette = Camera.main.GetComponent<VignetteAndChromaticAberration>();
 		else
 		{
-			_Vignette = Camera.main.gameObject.AddComponent<VignetteAndChromaticAberration> () as VignetteAndChromaticAberration;
+			_Vignette = Camera.main.gameObject.AddComponent<VignetteAndChromaticAberration> ();
 			_Vignette.vignetteShader = Shader.Find("Hidden/Vignetting");
 			_Vignette.chromAberrationShader = Shader.Find("Hidden/ChromaticAberration");
 			_Vignette.separableBlurShader = Shader.Find("Hidden/SeparableBlur");
